@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum AutoGiftType
+{
+    Coins = 1,
+    GiftBox = 2
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the score state of the current mode and converts it to and from an underscore-separated
+/// string.
+/// </summary>
+public class CNRModeInfo
+{
+	public class StrongholdModeInfo
+	{
+		public StrongholdHoldState holdState_1;
+		public StrongholdUseState useState_1; 
+		public StrongholdHoldState holdState_2 = StrongholdHoldState.robberHold;
+		public StrongholdUseState useState_2; 
+		public int StrongholdNum = 1;
+		public int copResource = 900;
+		public int robberResource = 900;
+		public readonly int MAX_RESOURCES = 900;
+		public void SetStrongholdNum()
+		{
+		}
+	}
+
+	public class KillingCompetitionModeInfo
+	{
+		public int copKilling;
+		public int robberKilling;
+		public int MAXKilling = 100;
+	}
+
+	public GrowthGameModeTag mCurMode;
+
+	public StrongholdModeInfo mStrongholdInfo;
+	public KillingCompetitionModeInfo mKillingCompetitionInfo;
+
+	public CNRModeInfo(GrowthGameModeTag modeTag)
+	{
+		mCurMode = modeTag;
+
+		mStrongholdInfo = new StrongholdModeInfo();
+		mKillingCompetitionInfo = new KillingCompetitionModeInfo();
+	}
+
+	/// <summary>
+	/// Field order must match ParseModeInfoToString. Stronghold needs 7 integer fields; fewer
+	/// throws out of range and non-integers throw on parse. Other modes leave the state unchanged.
+	/// Always returns true.
+	/// </summary>
+	public bool ParseStringToModeInfo(string str)
+	{
+		string[] tTempSStr =  str.Split (new char[]{'_'});
+
+		if(mCurMode == GrowthGameModeTag.tStronghold)
+		{
+			mStrongholdInfo.holdState_1 =  (StrongholdHoldState)(int.Parse(tTempSStr[0]));
+			mStrongholdInfo.useState_1 =  (StrongholdUseState)(int.Parse(tTempSStr[1]));
+			mStrongholdInfo.holdState_2 =  (StrongholdHoldState)(int.Parse(tTempSStr[2]));
+			mStrongholdInfo.useState_2 =  (StrongholdUseState)(int.Parse(tTempSStr[3]));
+			mStrongholdInfo.StrongholdNum =  int.Parse(tTempSStr[4]);
+			mStrongholdInfo.copResource =  int.Parse(tTempSStr[5]);
+			mStrongholdInfo.robberResource =  int.Parse(tTempSStr[6]);
+		}
+		else if(mCurMode == GrowthGameModeTag.tKillingCompetition)
+		{
+			mKillingCompetitionInfo.copKilling =  int.Parse(tTempSStr[0]);
+			mKillingCompetitionInfo.robberKilling =  int.Parse(tTempSStr[1]);
+		}
+
+		return true;
+	}
+
+	/// <summary>
+	/// Example: a kill competition at 12 to 7 gives "12_7". Other modes give an empty string.
+	/// </summary>
+	public string ParseModeInfoToString()
+	{
+		string result = string.Empty;
+
+		if(mCurMode == GrowthGameModeTag.tStronghold)
+		{
+			result = ((int)mStrongholdInfo.holdState_1).ToString() 
+				+ '_' + ((int)mStrongholdInfo.useState_1).ToString() 
+					+ '_' + ((int)mStrongholdInfo.holdState_2).ToString()
+					+ '_' + ((int)mStrongholdInfo.useState_2).ToString()
+					+ '_' + mStrongholdInfo.StrongholdNum.ToString()
+					+ '_' + mStrongholdInfo.copResource.ToString()
+					+ '_' + mStrongholdInfo.robberResource.ToString();
+		}
+		else if(mCurMode == GrowthGameModeTag.tKillingCompetition)
+		{
+			result = mKillingCompetitionInfo.copKilling.ToString() 
+				+ '_' + mKillingCompetitionInfo.robberKilling.ToString();
+		}
+
+		return result;
+	}
+	
+	void Start () 
+	{
+	
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class NickNameInputSyn : MonoBehaviour {
+
+	// Use this for initialization
+    private UILabel myLabel;
+	void Start () {
+        myLabel = gameObject.GetComponent<UILabel>();
+        myLabel.text = UserDataController.GetMyNickName();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // Strips every underscore, because PlayerInfo fields are joined with '_'. For example
+        // "a_b" becomes "ab".
+        string[] stri = myLabel.text.Split('_');
+        if (stri.Length > 0)
+        {
+            myLabel.text = string.Empty;
+            for (int i = 0; i < stri.Length; i++)
+            {
+                myLabel.text += stri[i];
+            }
+        }
+        UserDataController.SetMyNickName(myLabel.text);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SpriteRoot : MonoBehaviour
+{
+    public bool fakeMember = false;
+
+    public void Hide( bool val )
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VCPluginSettings
+{
+    public const string kFakeMemberName = "fakeMember";
+}
