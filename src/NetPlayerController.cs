@@ -49,7 +49,7 @@ public class NetPlayerController : MonoBehaviour
     public void SetPosition(Vector3 pos)
     {
         //尝试网络不同步让对方死亡后再立即复活看到的有移动效果 2013-07-26
-        if (CNRMultiplayerManager.mInstance.multiplayerMode == CNRMultiplayerManager.MultiPlayerMode.AirPlay)
+        if (CNRMultiplayerManager.mInstance.multiplayerMode == MultiMode.AirPlay)
         {
             // A dead avatar keeps its place, so the corpse does not drift while new positions
             // arrive.

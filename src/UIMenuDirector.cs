@@ -374,6 +374,16 @@ public class UIMenuDirector : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Listens to OnVerifyOK: charges the price that Label(Verify) states ("Cost 800 coins to
+    /// upgrade?") and upgrades the weapon that GetWeaponType stored.
+    /// </summary>
+    void VerifyOKUpgrade()
+    {
+        UserDataKit.AddCoins(-int.Parse(verifyLabel.GetComponent<UILabel>().text.Split(' ')[1]));
+        UpgradeEvent(wTag);
+    }
+
     public void GenCancelEvent()
     {
         
@@ -699,8 +709,8 @@ public class UIMenuDirector : MonoBehaviour
                     {
                         if (UserDataKit.GetWeaponLevel(wTag) == 1)
                         {
-                            // The prices shown here are only label text. No coin amount is checked
-                            // or deducted in this class.
+                            // The prices shown here are label text; VerifyOKUpgrade charges what the
+                            // label states.
                             verifyLabel.GetComponent<UILabel>().text = "Cost 800 coins to upgrade?";
                         }
                         else if (UserDataKit.GetWeaponLevel(wTag) == 2)
@@ -1011,6 +1021,8 @@ public class UIMenuDirector : MonoBehaviour
     {
         
         mInstance = this; 
+        // OK on the verify panel applies the upgrade that it offered.
+        OnVerifyOK += VerifyOKUpgrade;
         
         // GameObject.Find only returns active objects, so every lookup must run while the panels
         // are still active. The hiding further down has to come after all of these finds.
@@ -1162,6 +1174,7 @@ public class UIMenuDirector : MonoBehaviour
 
     void OnDestroy()
     {
+        OnVerifyOK -= VerifyOKUpgrade;
         mInstance = null;
     }
 

@@ -106,7 +106,7 @@ public class UIMenuDirectorExt : MonoBehaviour
         UIMenuDirector.mInstance.ToScene(mtag);
     }
     /// <summary>
-    /// The coin threshold depends on weapon and current level, for example Deagle needs 8000 at
+    /// The coin threshold depends on weapon and current level, for example Deagle needs 800 at
     /// level 1 and 3000 at level 2. With enough coins the verify panel opens, otherwise the tips
     /// panel does. The upgrade event fires in both cases. Any other weapon or level does nothing at
     /// all.
@@ -116,7 +116,7 @@ public class UIMenuDirectorExt : MonoBehaviour
         {
             if (UserDataKit.GetWeaponLevel(mtag) == 1)
             {
-                if (UserDataKit.GetCoins() >= 8000)
+                if (UserDataKit.GetCoins() >= 800)
                 {
                     // Records the chosen weapon before the verify panel opens, so the later OK
                     // press knows what to upgrade.
@@ -365,7 +365,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.YouDiePanel);
         }
     }
-    public void BuyBtnPressed(UIButtonEventKit.ButtonName Item) {
+    public void BuyBtnPressed(UIStoreBtnEvent.ButtonName Item) {
         // Only marks the store as Processing. The Item argument is not used here.
         UIStoreDirector.mInstance.purchaseStaus = UIStoreDirector.PurchaseStaus.Processing;
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum MSD_SubScene
+{
+    Choice = 0,
+    Local,
+    WorldWide,
+    Loading
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum MSD_SubSceneInWorldWide
+{
+    RoomChoice = 0,
+    RoomCreate
+}

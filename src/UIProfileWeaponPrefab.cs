@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// One owned weapon on the profile page: shows its item in its own labels and sprites.
+/// </summary>
+public class UIProfileWeaponPrefab : MonoBehaviour
+{
+	public GItemInfo gItemInfo;
+
+	public UILabel nameDisplayLabel;
+	public UISprite logoSprite;
+	public UISprite weaponLevelSprite;
+	/// <summary>
+	/// Shown only while the weapon is equipped.
+	/// </summary>
+	public UISprite equippedSprite;
+
+	/// <summary>
+	/// The profile page sets gItemInfo on a new entry without calling ReadData, so the entry shows
+	/// its item here.
+	/// </summary>
+	void Start ()
+	{
+		ShowItem(gItemInfo);
+	}
+
+	/// <summary>
+	/// Takes the item and shows it; null clears the entry.
+	/// </summary>
+	public void ReadData(GItemInfo info)
+	{
+		gItemInfo = info;
+		ShowItem(info);
+	}
+
+	private void ShowItem(GItemInfo info)
+	{
+		if (nameDisplayLabel != null)
+		{
+			nameDisplayLabel.text = (info != null && info.mNameDisplay != null) ? info.mNameDisplay : string.Empty;
+		}
+		SetSprite(logoSprite, (info != null) ? info.mLogoSpriteName : null);
+		SetSprite(weaponLevelSprite, (info != null) ? info.mWeaponLevelSpriteName : null);
+		if (equippedSprite != null)
+		{
+			equippedSprite.gameObject.SetActive(info != null && info.mIsEquipped);
+		}
+	}
+
+	/// <summary>
+	/// Shows the sprite with that name, or hides it when there is none.
+	/// </summary>
+	private void SetSprite(UISprite sprite, string spriteName)
+	{
+		if (sprite == null)
+		{
+			return;
+		}
+		if (string.IsNullOrEmpty(spriteName))
+		{
+			sprite.gameObject.SetActive(false);
+		}
+		else
+		{
+			sprite.gameObject.SetActive(true);
+			sprite.spriteName = spriteName;
+		}
+	}
+}
