@@ -180,6 +180,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 
         GameKitManager.peerConnectedForVoiceChat += onPeerConnectedForVoiceChat;
         GameKitManager.peerDisconnectedFromVoiceChat += onPeerDisconnectedFromVoiceChat;
+        UIMenuDirector.OnSendMsg += BroadcastMessageOnline;
 
         if (multiplayerMode == MultiMode.PhotonCloudOnline)
         {
@@ -203,6 +204,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 
         GameKitManager.peerConnectedForVoiceChat -= onPeerConnectedForVoiceChat;
         GameKitManager.peerDisconnectedFromVoiceChat -= onPeerDisconnectedFromVoiceChat;
+        UIMenuDirector.OnSendMsg -= BroadcastMessageOnline;
 
         if (multiplayerMode == MultiMode.PhotonCloudOnline && (!isNewRoundLogic))
         {

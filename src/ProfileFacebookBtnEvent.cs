@@ -31,11 +31,7 @@ public class ProfileFacebookBtnEvent : MonoBehaviour {
         
     }
 		
-	/// <summary>
-	/// Subscribing in Awake but unsubscribing in OnDisable means a disabled then re-enabled object
-	/// stays unsubscribed until Awake runs again, which it does not for the same instance.
-	/// </summary>
-	void Awake(){
+	void OnEnable(){
 		UIProfileDirector.OnFacebook += OnFacebook;
 		
 		FacebookManager.sessionOpenedEvent += sessionOpenedEvent;

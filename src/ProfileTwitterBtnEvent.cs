@@ -10,7 +10,7 @@ public class ProfileTwitterBtnEvent : MonoBehaviour {
 
 	public bool canUseTweetSheet;
 	
-	void Awake(){
+	void OnEnable(){
 		UIProfileDirector.OnTwitter += OnTwitter;
 		TwitterManager.loginSucceededEvent += loginSucceeded;
 		TwitterManager.loginFailedEvent += loginFailed;

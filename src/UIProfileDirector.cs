@@ -169,6 +169,7 @@ public class UIProfileDirector : MonoBehaviour
             equipmentArmorTexture.gameObject.SetActive(true);
 			
             armorRemainingTimeLabel.text = parseTimeSeconds((int)curArmorInfo.mAutoSupplyTimeRest,0);
+            armorTimeLabel.text = armorFillTimeLevel[armorFillTimeIndex].ToString()+"h";
             timeFillScaleLabel.text = curArmorInfo.GetTimeFillOffSaleRateStr(armorFillTimeLevel[armorFillTimeIndex]);
             int price = curArmorInfo.GetTimeFillPrice(armorFillTimeLevel[armorFillTimeIndex]);
             timePriceLabel.text = price.ToString();

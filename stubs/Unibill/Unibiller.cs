@@ -81,6 +81,18 @@ public static class Unibiller
         if (onPurchaseComplete != null) onPurchaseComplete(item);
     }
 
+    /// <summary>Tests only: a new device's biller - no listeners (UnibillDemo never unsubscribes), no purchases.</summary>
+    internal static void ResetForTest()
+    {
+        onBillerReady = null;
+        onTransactionsRestored = null;
+        onPurchaseCancelled = null;
+        onPurchaseFailed = null;
+        onPurchaseComplete = null;
+        purchaseCounts.Clear();
+        items = null;
+    }
+
     static PurchasableItem[] Load()
     {
         if (items != null) return items;
