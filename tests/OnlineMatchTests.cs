@@ -91,6 +91,8 @@ namespace Tests
             Assert.Equal(330f, avatar.gunTransform.eulerAngles.x, 1);
             Assert.True(avatar.AnimationObject.animation.IsPlaying("walkway"));
             Assert.Equal(WeaponType.MP5KA4, avatar.mCurWeapon);
+            // Dressed in his skin (3): the placeholder material named as GrowthManagerKit names it.
+            Assert.Equal("SkinBody_3 (Instance)", avatar.transform.Find("GameObject/EnemyAnimation/1_2/trunk").renderer.material.name);
 
             Run(s, Bob(2), "frames 2");
             Assert.Null(GameObject.Find("CopNetPlayer(Clone)"));

@@ -75,7 +75,7 @@ namespace Host
         {
             GameObject panel = Obj("Panel(Lobby)");
             UILabel tips = Label("Label(TeamChangeTips)", panel);
-            // Issue 7: the local Wi-Fi lobby's buttons (StartButton, CopSelectButton, ...) go here when local.
+            // The online lobby's buttons; a local Wi-Fi lobby (local) has StartButton, CopSelectButton, ... instead (not made yet).
             LobbyButton("WWCopSelectButton", panel, LobbyButtonEvent.ButtonName.WWCopSelectButton, tips);
             LobbyButton("WWRobberSelectButton", panel, LobbyButtonEvent.ButtonName.WWRobberSelectButton, tips);
             GameObject start = LobbyButton("WWStartButton", panel, LobbyButtonEvent.ButtonName.WWStartButton, tips);
