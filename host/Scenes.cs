@@ -17,6 +17,7 @@ namespace Host
             Add("Profile", ProfileScene.Build);
             Add("MultiplayerSelect", MultiplayerSelectScene.Build);
             for (int n = 3; n <= 12; n++) Add("FreeRun" + n + "_1", MatchScene.Online);
+            for (int n = 3; n <= 20; n++) Add("FreeRun" + n, MatchScene.Local);
         }
 
         /// <summary>Registers once, so sessions and tests may call RegisterAll again.</summary>

@@ -40,7 +40,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
     public bool isPhotonConnected = true;
 
     public readonly float SH_MODE_CUT_RATE = 1f;
-    public CNRModeInfo myModeInfo;
+    public CNRModeInfo myModeInfo = new CNRModeInfo(GrowthGameModeTag.tTeamDeathMatch);
     public string serverId;
     public float shTimeCount = 0f;
 

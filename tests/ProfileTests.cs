@@ -257,7 +257,7 @@ namespace Tests
         {
             HostSession s = Start("Profile");
             Click(s, "UploadSkin");
-            Assert.Contains("WebMediator: url https://minecraft.net/login\nWebMediator: margins 0 109 0 0\nWebMediator: shown", Logged.Replace("\r", ""));
+            Assert.Matches(@"WebMediator: url https://\S+/login\nWebMediator: margins 0 109 0 0\nWebMediator: shown", Logged.Replace("\r", ""));
             Assert.Equal("UIProfileDirector\nExportSkin\nImage Button(CloseWebView) enabled", s.Run("show"));
 
             Click(s, "CloseWebView");

@@ -1,19 +1,25 @@
+using System;
 using UnityEngine;
 using static Host.Build;
 
 namespace Host
 {
     /// <summary>
-    /// A match map: FreeRun3_1 … FreeRun12_1 online (Online), the local Wi-Fi maps through Build(true).
+    /// A match map: FreeRun3_1 … FreeRun12_1 online (Online), FreeRun3 … FreeRun20 local Wi-Fi (Local).
     /// One scene for every map: the scripts look up no map-specific object, only the spawns. The
     /// pause menu's buttons are `call UIMenuDirectorExt &lt;Method&gt;`, the HUD's and the lobby's
-    /// buttons `click NAME`; other players are the server's (`enter`, `leave`, `rpc`).
+    /// buttons `click NAME`; other players are the server's (`enter`, `leave`, `rpc`), or locally the GameKit peers (`peer ...`).
     /// </summary>
     public static class MatchScene
     {
         public static void Online()
         {
             Build(false);
+        }
+
+        public static void Local()
+        {
+            Build(true);
         }
 
         public static void Build(bool local)
@@ -74,8 +80,11 @@ namespace Host
         static GameObject LobbyPanel(bool local)
         {
             GameObject panel = Obj("Panel(Lobby)");
+            if (local)
+            {
+                return LocalLobby(panel);
+            }
             UILabel tips = Label("Label(TeamChangeTips)", panel);
-            // The online lobby's buttons; a local Wi-Fi lobby (local) has StartButton, CopSelectButton, ... instead (not made yet).
             LobbyButton("WWCopSelectButton", panel, LobbyButtonEvent.ButtonName.WWCopSelectButton, tips);
             LobbyButton("WWRobberSelectButton", panel, LobbyButtonEvent.ButtonName.WWRobberSelectButton, tips);
             GameObject start = LobbyButton("WWStartButton", panel, LobbyButtonEvent.ButtonName.WWStartButton, tips);
@@ -89,6 +98,39 @@ namespace Host
             {
                 Label("PlayerStatusLabel_" + i, list);
             }
+            return panel;
+        }
+
+        /// <summary>
+        /// The local Wi-Fi lobby: the peer count, the team buttons (their sprite shows the team chosen),
+        /// Start (its label shows the step), Refresh, my status, the players by slot and those in game
+        /// by team, the time left.
+        /// </summary>
+        static GameObject LocalLobby(GameObject panel)
+        {
+            Reader(Label("ServerConnectedNum", panel).gameObject, LobbyDataReader.DataName.ServerConnectedNum);
+            foreach (string team in new[] { "CopSelectButton", "RobberSelectButton" })
+            {
+                GameObject button = LobbyButton(team, panel, (LobbyButtonEvent.ButtonName)Enum.Parse(typeof(LobbyButtonEvent.ButtonName), team), null);
+                Add<UIImageButton>(button);
+                Sprite("Sprite(" + team + ")", button);
+                Reader(button, (LobbyDataReader.DataName)Enum.Parse(typeof(LobbyDataReader.DataName), team));
+            }
+            GameObject start = LobbyButton("StartButton", panel, LobbyButtonEvent.ButtonName.StartButton, null);
+            Label("Label(Start)", start);
+            Reader(start, LobbyDataReader.DataName.StartButton);
+            LobbyButton("RefreshButton", panel, LobbyButtonEvent.ButtonName.RefreshButton, null);
+            Reader(Label("MyStatusLabel", panel).gameObject, LobbyDataReader.DataName.MyStatusLabel);
+            foreach (LobbyDataReader.DataName list in new[] { LobbyDataReader.DataName.PlayerList, LobbyDataReader.DataName.PlayerListInGame })
+            {
+                GameObject go = Obj(list.ToString(), panel);
+                Reader(go, list);
+                for (int i = 1; i <= 20; i++)
+                {
+                    Label("PlayerStatusLabel_" + i, go);
+                }
+            }
+            Reader(Label("GameRoundTimeRest", panel).gameObject, LobbyDataReader.DataName.GameRoundTimeRest);
             return panel;
         }
 
