@@ -1712,10 +1712,10 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
             {
                 killPoint = 0;
             }
-            GrowthManagerKit.AddCoins(GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tStronghold, myRating) + killPoint + 10);
+            GrowthManagerKit.AddCoins(GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tStronghold, myRoundRating) + killPoint + 10);
 
 
-            GrowthManagerKit.AddCharacterExp(GrowthManagerKit.GetOncePlayExpReward(GrowthGameModeTag.tStronghold, myRating));
+            GrowthManagerKit.AddCharacterExp(GrowthManagerKit.GetOncePlayExpReward(GrowthGameModeTag.tStronghold, myRoundRating));
 
             UIMenuDirectorExt.mInstance.PopResultPanelEvent(winTeam, myPlayerInfo, myRoundRating, copRatingList, robberRatingList, copRankInfoList, robberRankInfoList);
 
@@ -1755,9 +1755,9 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
             {
                 killPoint = 0;
             }
-            GrowthManagerKit.AddCoins(GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tKillingCompetition, myRating) + killPoint + 10);
+            GrowthManagerKit.AddCoins(GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tKillingCompetition, myRoundRating) + killPoint + 10);
 
-            GrowthManagerKit.AddCharacterExp(GrowthManagerKit.GetOncePlayExpReward(GrowthGameModeTag.tKillingCompetition, myRating));
+            GrowthManagerKit.AddCharacterExp(GrowthManagerKit.GetOncePlayExpReward(GrowthGameModeTag.tKillingCompetition, myRoundRating));
 
             UIMenuDirectorExt.mInstance.PopResultPanelEvent(winTeam, myPlayerInfo, myRoundRating, copRatingList, robberRatingList, copRankInfoList, robberRankInfoList);
 

@@ -191,6 +191,7 @@ public class ResultInfoListDataReader : MonoBehaviour {
             }
         }
         StartCoroutine(ShowRatingSprite(0.6f));
+        StartCoroutine(DelayToAShowAnimation(0.5f));
 	}
 
 
@@ -275,6 +276,7 @@ public class ResultInfoListDataReader : MonoBehaviour {
             }
         }
         StartCoroutine(ShowRatingSprite(0.6f));
+        StartCoroutine(DelayToAShowAnimation(0.5f));
     }
 
     /// <summary>

@@ -27,6 +27,7 @@ namespace Tests
             Console.SetError(log);
             Engine.Reset();
             PhotonServer.Reset();
+            GameKitSession.Reset();
         }
 
         /// <summary>What Debug.Log wrote since the test began.</summary>
