@@ -40,7 +40,11 @@ namespace Host
             Add<PlayerLogic>(player);
             Add<CharacterController>(player);
             GameObject body = Obj("Body", player);
-            GameObject gun = Obj("Gun", body);
+            // Sliderotate turns the player and tilts LookObject, which carries the gun and the camera.
+            Add<Sliderotate>(player);
+            GameObject look = Obj("LookObject", body);
+            GameObject gun = Obj("Gun", look);
+            Add<Camera>(Obj("Main Camera", look));
             Obj("AudioListenerControl", player).transform.localPosition = new Vector3(0, 2, 0);
             foreach (string name in new[] { "EnemyDieAudio", "BulletHitAudio", "headshotKill" })
             {
@@ -74,6 +78,7 @@ namespace Host
 
             PopMessages();
             Add<GameMasterKit>(Obj("GameMasterKit"));
+            TouchAndProps(local);
         }
 
         /// <summary>The lobby panel: team buttons, Go, the room, the players by team and the time left.</summary>
@@ -368,6 +373,46 @@ namespace Host
             GameObject go = Obj(name, parent);
             Add<Renderer>(go);
             return go;
+        }
+
+        /// <summary>
+        /// The finger follower (MoveToFinger, Camera.main), the tap and long-press triggers, the prop
+        /// bullets (PropLogic: the four "PropBullet/N/PropBulletPosition" points and the prefab, which
+        /// PropsRotation turns), UnloadResource with blank placeholders of what it unloads (the sounds
+        /// PlayerLogic plays, the avatars' animations and mesh), and locally CNRLobby.
+        /// </summary>
+        static void TouchAndProps(bool local)
+        {
+            Add<MoveToFinger>(Obj("MoveToFinger"));
+            GameObject triggers = Obj("TBTriggers");
+            Add<TBTap>(triggers);
+            Add<TBLongPress>(triggers);
+
+            GameObject props = Obj("PropBullet");
+            Vector3[] points = { new Vector3(-15, 1, 0), new Vector3(15, 1, 0), new Vector3(0, 1, -15), new Vector3(0, 1, 15) };
+            for (int i = 1; i <= 4; i++)
+            {
+                Obj("PropBulletPosition", Obj(i.ToString(), props)).transform.position = points[i - 1];
+            }
+            GameObject bullet = Prefab("PropBulletItem");
+            Add<PropsRotation>(bullet);
+            Add<PropLogic>(props).goPropBullet = bullet;
+
+            Add<UnloadResource>(Obj("UnloadResource"));
+            foreach (string clip in new[] { "EnemyDieAudio", "BulletHitAudio", "headshotKill" })
+            {
+                new AudioClip().name = clip;
+            }
+            foreach (string clip in new[] { "walkway", "Fire_dao_1", "dead", "pushuphand", "deadtoalive" })
+            {
+                new AnimationClip().name = clip;
+            }
+            new Mesh().name = "NetPlayer";
+
+            if (local)
+            {
+                Add<CNRLobby>(Obj("CNRLobby"));
+            }
         }
     }
 }

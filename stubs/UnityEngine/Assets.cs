@@ -41,7 +41,8 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        public void Clear() { }
+        /// <summary>No vertices are kept: logged, as nothing else shows it.</summary>
+        public void Clear() { Debug.Log("Mesh '" + name + "' cleared"); }
     }
 
     public class AudioClip : Object { }

@@ -35,8 +35,11 @@ namespace UnityEngine
             return all.Where(o => !o.mDestroyed && type.IsInstanceOfType(o)).ToArray();
         }
 
-        /// <summary>Nothing to unload here.</summary>
-        public static void UnloadAsset(Object assetToUnload) { }
+        /// <summary>The asset is no longer loaded (FindObjectsOfTypeAll leaves it out); logged, as nothing else shows it.</summary>
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            if (Engine.sAssets.Remove(assetToUnload)) Debug.Log("Resources: unloaded " + assetToUnload.GetType().Name + " '" + assetToUnload.name + "'");
+        }
     }
 
     public class TextAsset : Object
