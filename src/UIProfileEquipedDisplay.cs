@@ -27,14 +27,7 @@ public class UIProfileEquipedDisplay : MonoBehaviour
 		}
 
 		bool showItem = !locked && info != null;
-		if (logoSprite != null)
-		{
-			logoSprite.gameObject.SetActive(showItem && !string.IsNullOrEmpty(info.mLogoSpriteName));
-			if (showItem && !string.IsNullOrEmpty(info.mLogoSpriteName))
-			{
-				logoSprite.spriteName = info.mLogoSpriteName;
-			}
-		}
+		UIStoreWeaponPrefab.SetSprite(logoSprite, showItem ? info.mLogoSpriteName : null);
 		if (nameDisplayLabel != null)
 		{
 			nameDisplayLabel.text = (showItem && info.mNameDisplay != null) ? info.mNameDisplay : string.Empty;

@@ -39,31 +39,11 @@ public class UIProfileWeaponPrefab : MonoBehaviour
 		{
 			nameDisplayLabel.text = (info != null && info.mNameDisplay != null) ? info.mNameDisplay : string.Empty;
 		}
-		SetSprite(logoSprite, (info != null) ? info.mLogoSpriteName : null);
-		SetSprite(weaponLevelSprite, (info != null) ? info.mWeaponLevelSpriteName : null);
+		UIStoreWeaponPrefab.SetSprite(logoSprite, (info != null) ? info.mLogoSpriteName : null);
+		UIStoreWeaponPrefab.SetSprite(weaponLevelSprite, (info != null) ? info.mWeaponLevelSpriteName : null);
 		if (equippedSprite != null)
 		{
 			equippedSprite.gameObject.SetActive(info != null && info.mIsEquipped);
-		}
-	}
-
-	/// <summary>
-	/// Shows the sprite with that name, or hides it when there is none.
-	/// </summary>
-	private void SetSprite(UISprite sprite, string spriteName)
-	{
-		if (sprite == null)
-		{
-			return;
-		}
-		if (string.IsNullOrEmpty(spriteName))
-		{
-			sprite.gameObject.SetActive(false);
-		}
-		else
-		{
-			sprite.gameObject.SetActive(true);
-			sprite.spriteName = spriteName;
 		}
 	}
 }

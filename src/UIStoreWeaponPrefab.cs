@@ -77,9 +77,9 @@ public class UIStoreWeaponPrefab : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the sprite with that name, or hides it when there is none.
+	/// Shows the sprite with that name, or hides it when there is none (the profile's cells too).
 	/// </summary>
-	private void SetSprite(UISprite sprite, string spriteName)
+	public static void SetSprite(UISprite sprite, string spriteName)
 	{
 		if (sprite == null)
 		{
