@@ -65,7 +65,6 @@ public static class GameKitBinding
     /// <summary>Ends the session: the peers are gone (no events, as the game ends it itself).</summary>
     public static void invalidateSession()
     {
-        GameKitSession.sessionId = null;
         GameKitManager.connectedPeers.Clear();
     }
 
@@ -80,7 +79,6 @@ public static class GameKitBinding
 
     public static void initializeSessionForOnlineOnly(string sessionId, string peerId)
     {
-        GameKitSession.sessionId = sessionId;
         Debug.Log("GameKit session " + sessionId + " opened as " + peerId + " (" + GameKitSession.mode + ")");
     }
 
@@ -111,15 +109,8 @@ public static class GameKitBinding
 /// <summary>Host-facing control of the GameKit stand-in (not Prime31 API): the host and tests play the other peers.</summary>
 public static class GameKitSession
 {
-    internal static string sessionId;
     internal static GameKitSessionMode mode = GameKitSessionMode.Peer;
     internal static readonly List<string> outbox = new List<string>();
-
-    /// <summary>The id the game opened its session with (null when none is open).</summary>
-    public static string SessionId
-    {
-        get { return sessionId; }
-    }
 
     /// <summary>A peer joins: added to connectedPeers, then peerConnected. A peer already connected is ignored.</summary>
     public static void ConnectPeer(string id)
@@ -159,7 +150,6 @@ public static class GameKitSession
     /// <summary>"Restart the device": no session, no peers, empty outbox, no subscribers.</summary>
     public static void Reset()
     {
-        sessionId = null;
         mode = GameKitSessionMode.Peer;
         outbox.Clear();
         GameKitManager.connectedPeers.Clear();

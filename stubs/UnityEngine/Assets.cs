@@ -102,12 +102,6 @@ namespace UnityEngine
                 mInstanced = false;
             }
         }
-
-        public Material sharedMaterial
-        {
-            get { return mMaterial; }
-            set { material = value; }
-        }
     }
 
     public class Camera : Behaviour

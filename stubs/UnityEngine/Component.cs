@@ -21,13 +21,9 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { mGameObject.SendMessage(methodName, value, options); }
-        public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, SendMessageOptions options) { mGameObject.SendMessage(methodName, options); }
     }
 
     /// <summary>A component that can be enabled and disabled (OnEnable / OnDisable).</summary>

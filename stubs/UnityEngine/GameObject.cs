@@ -18,8 +18,6 @@ namespace UnityEngine
         internal bool mSceneOwned;    // made while a scene builder ran
         readonly Transform mTransform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             mName = name;
@@ -126,8 +124,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             bool received = Engine.Deliver(this, methodName, null, false);
@@ -136,13 +132,6 @@ namespace UnityEngine
         }
 
         /// <summary>SendMessage to this object and every active descendant.</summary>
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = Broadcast(this, methodName, parameter, true);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
         public void BroadcastMessage(string methodName, SendMessageOptions options)
         {
             bool received = Broadcast(this, methodName, null, false);

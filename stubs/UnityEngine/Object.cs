@@ -45,8 +45,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
         /// <summary>At the end of the current frame (OnDisable, OnDestroy; a GameObject with its children).</summary>
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
@@ -55,8 +53,6 @@ namespace UnityEngine
         {
             if (!IsNull(obj)) Engine.QueueDestroy(obj, t);
         }
-
-        public static Object Instantiate(Object original) { return Clone(original, null, null); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {

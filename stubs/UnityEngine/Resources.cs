@@ -48,8 +48,6 @@ namespace UnityEngine
 
         internal TextAsset(byte[] bytes) { mBytes = bytes; }
 
-        public byte[] bytes { get { return mBytes; } }
-
         /// <summary>The bytes as UTF-8 (a byte order mark is skipped).</summary>
         public string text
         {

@@ -98,8 +98,6 @@ namespace UnityEngine
             else localRotation = mLocalRotation * r;
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(xAngle, yAngle, zAngle, Space.Self); }
-
         public int childCount { get { return mChildren.Count; } }
 
         public Transform GetChild(int index) { return mChildren[index]; }
