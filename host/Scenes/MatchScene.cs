@@ -237,7 +237,7 @@ namespace Host
         }
 
         /// <summary>
-        /// The round's result board (issue 6 fills it): the new-round button and ResultInfoListDataReader
+        /// The round's result board: the new-round button and ResultInfoListDataReader
         /// with its 7 rows a team and the sprites, labels and sound it shows.
         /// </summary>
         static GameObject ResultPanel()
