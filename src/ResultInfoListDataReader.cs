@@ -276,7 +276,6 @@ public class ResultInfoListDataReader : MonoBehaviour {
             }
         }
         StartCoroutine(ShowRatingSprite(0.6f));
-        StartCoroutine(DelayToAShowAnimation(0.5f));
     }
 
     /// <summary>

@@ -159,7 +159,7 @@ namespace Tests
             Shows(s, "ResultInfoList", "Label(R1) \"S\"", "Label(CoinNum) \"+130\"", "Label(ExpNum) \"+50\"", "Sprite(CopResult) sprite  fill 0.05",
                 "Label(CopResourceNum) \"1/20\"", "Label(RobberResourceNum) \"20/20\"", "Sprite(RobberWin) sprite ", "Sprite(CopWin) sprite  alpha 0");
             Run(s, "wait 1");
-            Shows(s, "ResultInfoList", "Sprite(Rating) sprite Rating_S");
+            Shows(s, "ResultInfoList", "Sprite(Rating) sprite Rating_S", "Sprite(CopResult) sprite  fill 0.05", "Sprite(RobberResult) sprite ");
             Shows(s, null, "Coins = 1190", "tTotalKillingCompetitionModeVictory = 1");
 
             Assert.Contains(Sent(2, "EnableMyNewRoundButtonForKillingCompetitionMode", "0@1"), s.Run("outbox"));
