@@ -28,7 +28,7 @@ namespace Tests
         public void ChoiceShowsEachRootAndBackLoadsMainMenu()
         {
             HostSession s = Start("MultiplayerSelect");
-            Assert.Equal("Panel(Local)\n  Texture(LWFMap)", Run(s, Msd + "ToSubScene Local", "show Panel(Local)"));
+            Assert.Equal("Panel(Local)\n  Texture(LWFMap) texture FreeRun3", Run(s, Msd + "ToSubScene Local", "show Panel(Local)"));
             Assert.Equal("Panel(Choice) (inactive)", s.Run("show Panel(Choice)"));
             Assert.Contains("Panel(RoomChoice)", Run(s, Msd + "ToSubScene WorldWide", "show"));
             Assert.Contains("Panel(RoomList)", s.Run("show"));
@@ -55,8 +55,8 @@ namespace Tests
         public void RoomListKeepsThisVersionListedSizesFreeSlotsAndTheSearch()
         {
             HostSession s = Lobby();
-            Run(s, "room Alpha FreeRun8_1 tTeamDeathMatch 6 1", "room Beta FreeRun6_1 tStronghold 2 1", "room Old FreeRun3_1 0 4 1 v2.3",
-                "room Big FreeRun3_1 0 8 1", "room Full FreeRun3_1 0 4 4", "frames 34");
+            Run(s, "room Alpha FreeRun8_1 tTeamDeathMatch 6 1", "room Beta FreeRun6_1 tStronghold 8 1", "room Old FreeRun3_1 0 4 1 v2.3",
+                "room Big FreeRun3_1 0 13 1", "room Full FreeRun3_1 0 4 4", "frames 34");
             Assert.Equal("Alpha,Beta", Rows(s));
 
             Run(s, "type Label(Search) DESERT");

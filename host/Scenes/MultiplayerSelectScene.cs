@@ -17,6 +17,8 @@ namespace Host
             MultiplayerSelectDirector msd = Add<MultiplayerSelectDirector>(director);
             CNRConnectMenu menu = Add<CNRConnectMenu>(director);
             msd.connectMenu = menu;
+            // The sizes that the room-create panel offers are listed (the inspector's value).
+            menu.playerLimitArray = new int[] { 2, MultiplayerSelectDirector.MAX_PLAYER_NUM };
             foreach (WWServerList server in new[] { WWServerList.Default, WWServerList.US, WWServerList.EU, WWServerList.ASIA, WWServerList.JP })
             {
                 GameObject box = Obj("Checkbox(" + server + ")", director);
@@ -82,12 +84,15 @@ namespace Host
             msd.mRoomCreatePanel = roomCreate;
             msd.mRoomScrollViewRoot = roomList;
             msd.TweenAlphaObj = new TweenAlpha[0];
-            // The ten online map previews (ToWW/LWFNext/PreMap index 0-9); missing art is blank.
+            // The ten map previews (ToWW/LWFNext/PreMap index 0-9: FreeRun3 ... FreeRun12); missing art is blank.
             msd.mWWMapTexture = new Texture2D[10];
             for (int i = 0; i < msd.mWWMapTexture.Length; i++)
             {
                 msd.mWWMapTexture[i] = new Texture2D(256, 128);
+                msd.mWWMapTexture[i].name = "FreeRun" + (i + 3);
             }
+            // Both previews start at the director's first pick, FreeRun3 (FreeRun3_1 online).
+            msd.mWWMapUITexture.mainTexture = msd.mLWFMapUITexture.mainTexture = msd.mWWMapTexture[0];
         }
     }
 }
