@@ -47,15 +47,19 @@ namespace Tests
             // 200 coins do not pay for level 3 (3000): the tips panel opens instead.
             Run(s, "call UIMenuDirectorExt UpgradeBtnPressed Deagle");
             Assert.Equal("Panel(Verify)", s.Run("show Panel(Verify)"));
-            Assert.Contains("tipsPanel != null", Logged);
+            Assert.Equal("Panel(Tips)\n  Label(TipsNotEnoughCoins) \"Not enough coins\"", s.Run("show Panel(Tips)"));
+            Run(s, "call UIMenuDirectorExt TipsOKBtnPressed");
+            Assert.Equal("Panel(Tips)", s.Run("show Panel(Tips)"));
         }
 
         [Fact]
         public void CoinsPanelTipsOkPauseAndResume()
         {
             HostSession s = Start();
+            Assert.Equal("Panel(Coins)", s.Run("show Panel(Coins)"));
             Run(s, "call UIMenuDirectorExt UpgradeBtnPressed Deagle", "call UIMenuDirectorExt CoinsBtnPressed");
             Assert.Equal("Panel(Verify)", s.Run("show Panel(Verify)"));
+            Assert.Equal("Panel(Coins)\n  Label(CoinsGetMore) \"Get more coins\"", s.Run("show Panel(Coins)"));
 
             Assert.Equal("ok", Run(s, "call UIMenuDirectorExt UpgradeBtnPressed AK", "call UIMenuDirectorExt TipsOKBtnPressed"));
             Assert.Contains("tipsPanel != null", Logged);

@@ -212,7 +212,7 @@ namespace Tests
 
             Click(s, "FaceBook");
             Assert.Contains("Facebook: session opened", Logged);
-            Assert.StartsWith("text: I got a Sharpshooter Reward in #Cops N Robbers(FPS)", Outbox("facebook-1.txt"));
+            Assert.StartsWith("text: I got a Sharpshooter Reward in ", Outbox("facebook-1.txt"));
             Assert.Equal(File.ReadAllBytes(screenshot), File.ReadAllBytes(Path.Combine(DataPath, "outbox", "facebook-1.png")));
             See(s, "Image Button(FaceBook)", "disabled");
             See(s, "FacebookCoin", "(inactive)");

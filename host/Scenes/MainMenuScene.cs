@@ -14,9 +14,10 @@ namespace Host
             // UIMenuDirector.Awake finds these panels by name (the menu uses no others).
             Obj("Panel(Pause)");
             Label("Label(Verify)", Obj("Panel(Verify)"));
-            Obj("Panel(Tips)");
-            Obj("Panel(Coins)");
-            Obj("Panel(Weapons)");
+            // PopPanel and PushPanel show and hide a panel's children: one label says what each is for.
+            Label("Label(TipsNotEnoughCoins)", Obj("Panel(Tips)"), "Not enough coins");
+            Label("Label(CoinsGetMore)", Obj("Panel(Coins)"), "Get more coins");
+            Label("Label(WeaponsUpgrade)", Obj("Panel(Weapons)"), "Upgrade your weapons");
             Add<UIMenuDirector>(Obj("UIMenuDirector"));
             Add<UIMenuDirectorExt>(Obj("UIMenuDirectorExt"));
             Add<UIEventListenerDemo>(Obj("UIEventListenerDemo"));

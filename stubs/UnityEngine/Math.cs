@@ -12,6 +12,12 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+
+        /// <summary>"(1.0, 2.0)": one decimal, invariant culture, as Vector3.</summary>
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
+        }
     }
 
     public struct Vector3
