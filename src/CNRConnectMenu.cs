@@ -48,9 +48,12 @@ public class CNRConnectMenu : Photon.MonoBehaviour
 	
 	public void RemoveAllRoomObjs()
 	{
-		// Empty list means there is nothing to destroy and allRooms stays as it is.
+		// Empty list means there is nothing to destroy; allRooms is still cleared.
 		if(mCNRRoomInfoList.Count <= 0)
+		{
+			allRooms = null;
 			return;
+		}
 
 		// Objects are copied out before the list is cleared so the list is empty before any
 		// Destroy call runs.

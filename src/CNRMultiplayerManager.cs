@@ -646,10 +646,16 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
         }
     }
 
+    // The methods that sendMessageToPeersAdapt's callers relay; a message naming any other is dropped.
+    static readonly string[] relayedMethods = { "AddOneKill", "PlayerDamageStrOnline", "SetStrongholdGetFromClient", "SetKillingCompetitionGetFromClient",
+        "SetMyRoundRatingForStrongholdMode", "SetMyRoundRatingForKillingCompetitionMode", "EnableMyNewRoundButtonForStrongholdMode",
+        "EnableMyNewRoundButtonForKillingCompetitionMode", "RatingBroadcastVerifyForStrongholdMode", "RatingBroadcastVerifyForKillingCompetitionMode",
+        "NewRoundEnableBroadcastVerifyForKillingCompetitionMode", "NewRoundEnableBroadcastVerifyForStrongholdMode" };
+
     [RPC]
     public void TransMessageToObject(string[] peerIds, string gameObjectStr, string method, string param, bool reliably)
     {
-        if (peerIds[0] == myPlayerInfo.mId)
+        if (peerIds[0] == myPlayerInfo.mId && System.Array.IndexOf(relayedMethods, method) >= 0)
         {
             GameObject.Find(gameObjectStr).SendMessage(method, param, SendMessageOptions.DontRequireReceiver);
         }

@@ -126,9 +126,9 @@ public class CNRRoomInfo : MonoBehaviour {
                 break;
 			}
 		}
-		// Runs every frame outside the guard, so playerCount changes show at once; mRoomInfo is
-		// not null-checked here.
-		PlayerNumberLabel.text = playerCount+"/"+mRoomInfo.maxPlayers;
+		// Runs every frame outside the guard, so playerCount changes show at once.
+		if(mRoomInfo != null)
+			PlayerNumberLabel.text = playerCount+"/"+mRoomInfo.maxPlayers;
 	}
 	void OnClick ()
 	{

@@ -190,12 +190,11 @@ public class LobbyDataReader : Photon.MonoBehaviour {
 					{	
 						mPlayersStatus[numC].text = CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mNickName + " : Kill-" + CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mKillNum + " | Dead-" + CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mDeadNum;
 						numC ++;
-						// The counter is capped at 19, the last slot, so extra players overwrite
-						// it instead of going past the array; cops past ten spill into robber
-						// slots.
-						if(numC > 19)
+						// The counter is capped at 9, the last cop slot, so extra cops overwrite
+						// it instead of spilling into the robber slots from 10.
+						if(numC > 9)
 						{
-							numC = 19;
+							numC = 9;
 						}
 					}
 					else if(team == TeamType.Robber)

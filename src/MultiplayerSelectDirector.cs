@@ -55,6 +55,9 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour
     /// so each must match a scene name.
     /// </summary>
     public string mCurWWMapSelect = "FreeRun3_1";
+    // The player's own pick while a join puts the room's map in mCurWWMapSelect; a failed or
+    // timed-out join puts it back.
+    private string mChosenWWMapSelect;
     /// <summary>
     /// Replaced in Start by the saved room size setting.
     /// </summary>
@@ -661,6 +664,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour
 
             // The scene to load is read from the room's "map" property so OnJoinedRoom opens the
             // host's map.
+            mChosenWWMapSelect = mCurWWMapSelect;
             mCurWWMapSelect = (string)lisRoomGenAble[idxRandom].customProperties["map"];
             
             // Stops any earlier timeout or tip coroutine so only one timeout runs per attempt.
@@ -700,6 +704,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour
         PhotonNetwork.JoinRoom(room.name);
         PhotonNetwork.playerName = GrowthManagerKit.GetMyNickName();
 
+        mChosenWWMapSelect = mCurWWMapSelect;
         mCurWWMapSelect = (string)room.customProperties["map"];
 
         StopAllCoroutines();
@@ -755,6 +760,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour
         yield return new WaitForSeconds(15f);
 
         mLoadingLabel.text = "Connection timeout...";
+        mCurWWMapSelect = mChosenWWMapSelect;
 
         PhotonNetwork.Disconnect();
         
@@ -809,6 +815,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour
 
     void OnPhotonJoinRoomFailed()
     {
+        mCurWWMapSelect = mChosenWWMapSelect;
         StopAllCoroutines();
         StartCoroutine(WWTipRoomFull());
     }

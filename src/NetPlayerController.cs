@@ -277,7 +277,7 @@ public class NetPlayerController : MonoBehaviour
             AnimationObject.animation.Play("dead");
             // Resets the hand rig to its rest rotation relative to the root before the death
             // animation plays.
-            handAnimationObject.parent.parent.transform.rotation = handDefaultRotation * transform.rotation;
+            handAnimationObject.parent.parent.transform.rotation = transform.rotation * handDefaultRotation;
             handAnimationObject.animation.Play("dead");
             audio.Play();
             // Turns the damage collider off so a corpse cannot be hit; it is turned back on at

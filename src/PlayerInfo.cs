@@ -50,7 +50,7 @@ public class PlayerInfo
 
     /// <summary>
     /// Field order and count must match the indices 0 to 19 in StringToPlayerInfo. Id and nickname
-    /// must hold no '_'. The skin is sent as the part after its first '_', so "Skin_3" goes as "3".
+    /// must hold no '_'. Vectors and rotations go with round-trip precision ("R"). The skin is sent as the part after its first '_', so "Skin_3" goes as "3".
     /// </summary>
     public static string PlayerInfoToString(PlayerInfo info)
     {
@@ -58,14 +58,14 @@ public class PlayerInfo
         str = info.mHp.ToString() + '_' +
             ((int)(info.mWeaponType)).ToString() + '_' +
             ((int)(info.mStatus)).ToString() + '_' +
-            info.mPosition.ToString() + '_' +
-            info.mBodyRotation.ToString() + '_' +
-            info.mGunRotation.ToString() + '_' +
+            info.mPosition.ToString("R") + '_' +
+            info.mBodyRotation.ToString("R") + '_' +
+            info.mGunRotation.ToString("R") + '_' +
             info.mId + '_' +
             ((int)(info.mTeam)).ToString() + '_' +
             ((int)(info.mConnnectStatus)).ToString() + '_' +
             info.mNickName + '_' +
-            info.mFirePointPos.ToString() + '_' +
+            info.mFirePointPos.ToString("R") + '_' +
             info.mKillNum.ToString() + '_' +
             info.mDeadNum.ToString() + '_' +
             info.mGameRoundTime.ToString() + '_' +

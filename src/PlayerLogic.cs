@@ -154,7 +154,7 @@ public class PlayerLogic : MonoBehaviour
 			this.blood = 0;
 			this.bDied = true;
 			goDied.renderer.enabled = this.bDied;
-			base.gameObject.GetComponent<CharacterController>().enabled = true;
+			base.gameObject.GetComponent<CharacterController>().enabled = false;
 			this.PeopleNum--;
 			this.deadNum++;
 			killNumNoDie = 0;

@@ -130,11 +130,12 @@ public class ProfileTwitterBtnEvent : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Reports a share success whether or not didSucceed is true, so a cancelled sheet also counts.
+	/// Reports a share success only when didSucceed is true; a cancelled sheet does not count.
 	/// </summary>
 	void tweetSheetCompletedEvent( bool didSucceed )
 	{
-		UIProfileDirector.mInstance.ShareSuccessTwitter();
+		if(didSucceed)
+			UIProfileDirector.mInstance.ShareSuccessTwitter();
 	}
 	
 	

@@ -347,15 +347,15 @@ public class ResultInfoListDataReader : MonoBehaviour {
 
     }
 	/// <summary>
-	/// After both count-downs finish and canStartAnimation is still set, this branch runs every
-	/// frame. It replays the audio and starts a new coroutine each frame until a coroutine clears
-	/// the flag.
+	/// After both count-downs finish, the rating audio plays once and one coroutine shows the
+	/// rating half a second later.
 	/// </summary>
 	void Update () {
         if (canStartAnimationRob == true || canStartAnimationCop == true) {
             FillAmountAnimation();
         }
         else if (canStartAnimation == true) {
+            canStartAnimation = false;
             showRatingAudio.GetComponent<AudioSource>().Play();
             StartCoroutine(ShowRatingSprite(0.5f));
         }                      

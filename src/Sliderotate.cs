@@ -147,6 +147,7 @@ public class Sliderotate : MonoBehaviour {
 		}
 		else if (axes == RotationAxes.MouseX)
 		{
+			touchCount = isRotating ? touchCount + 1 : 0;
 			if(touchCount <= 2)
 			{
 				preX = curX = preY = curY = 0;

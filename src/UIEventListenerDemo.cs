@@ -5,8 +5,7 @@ using UnityEngine;
 /// </summary>
 public class UIEventListenerDemo : MonoBehaviour 
 {	
-	// Use this for initialization
-	void Start () 
+	void OnEnable () 
 	{
 		UIMenuDirector.OnGamePaused += OnGamePaused;
 	 	UIMenuDirector.OnGameMenu += OnGameMenu;
@@ -16,10 +15,6 @@ public class UIEventListenerDemo : MonoBehaviour
 	 	UIMenuDirector.OnModSelect += OnModSelect;
 	}
 	
-	/// <summary>
-	/// Handlers are removed on disable but added only in Start, so after the object is re-enabled
-	/// it no longer receives events.
-	/// </summary>
 	void OnDisable ()
 	{
 		UIMenuDirector.OnGamePaused -= OnGamePaused;

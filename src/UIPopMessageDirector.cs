@@ -24,9 +24,9 @@ public class UIPopMessageDirector : MonoBehaviour
 	public List<string> mPopMessageList = new List<string>();	// pop message content list
 	public List<GrowthPrometType> mPopMessageTypeList = new List<GrowthPrometType>();	//pop message type list
 	
-	void Awake()
+	void OnEnable()
 	{
-		// The last instance to wake becomes the shared one that pop-up prefabs read from.
+		// The last instance to be enabled becomes the shared one that pop-up prefabs read from.
 		mInstance = this;
 		GrowthManger.OnGrowthPrompt += 	new GrowthManger.GrowthPromptEventHandler(OnGrowthPrompt);	
 		
@@ -53,7 +53,7 @@ public class UIPopMessageDirector : MonoBehaviour
 
 	void OnDisable()
 	{
-		// Unsubscribing here pairs with the subscribe in Awake.
+		// Unsubscribing here pairs with the subscribe in OnEnable.
 		GrowthManger.OnGrowthPrompt -= 	new GrowthManger.GrowthPromptEventHandler(OnGrowthPrompt);	
 	}
 	
@@ -97,10 +97,11 @@ public class UIPopMessageDirector : MonoBehaviour
 			Destroy(newKillInfoPrefabObj, newKillInfoPrefabObj.GetComponent<UIPopMessagePrefab>().LIFE_CYCLE_TIME);
 			break;
 		case GrowthPrometType.ArmorHead:
-			
+			// No armor pop-up is spawned, so its queued type is dropped here.
+			mPopMessageTypeList.RemoveAt(0);
 			break;
 		case GrowthPrometType.ArmorBody:
-			
+			mPopMessageTypeList.RemoveAt(0);
 			break;
 		default:
 			break;
@@ -113,8 +114,8 @@ public class UIPopMessageDirector : MonoBehaviour
 	 */
 	private void OnGrowthPrompt(GrowthPrometType type, int num, string description)
 	{
-		// A type is always queued, but only Killing, ExpAdd and CoinsAdd add text, so armor
-		// prompts leave the two lists with different counts.
+		// A type is always queued, but only Killing, ExpAdd and CoinsAdd add text; an armor type
+		// is dropped when it reaches the head (PopMessageEvent).
 		mPopMessageTypeList.Add(type);
 		if(type == GrowthPrometType.Killing)
 		{

@@ -47,7 +47,7 @@ public class UIStoreDirector : MonoBehaviour
 
 	private GameObject skinPanel;
 	
-	private float deltaScreenHeight = Screen.height * 3f / 64f;
+	private float deltaScreenHeight;
 
 
 	public UILabel weaponGetCoinsLabel;
@@ -112,6 +112,7 @@ public class UIStoreDirector : MonoBehaviour
 	void Awake()
 	{
 		mInstance = this;
+		deltaScreenHeight = Screen.height * 3f / 64f;
 	}
 	
 	void Start()

@@ -41,10 +41,17 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 
-        /// <summary>"(1.0, 2.0, 3.0)": one decimal, invariant culture (PlayerInfo parses it back).</summary>
+        /// <summary>"(1.0, 2.0, 3.0)": one decimal, invariant culture.</summary>
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
+        }
+
+        /// <summary>Each component in format, invariant culture (PlayerInfo packs with "R" and parses it back).</summary>
+        public string ToString(string format)
+        {
+            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ", " +
+                z.ToString(format, CultureInfo.InvariantCulture) + ")";
         }
     }
 
@@ -130,10 +137,17 @@ namespace UnityEngine
             return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
 
-        /// <summary>"(0.0, 0.7, 0.0, 0.7)": one decimal, invariant culture (PlayerInfo parses it back).</summary>
+        /// <summary>"(0.0, 0.7, 0.0, 0.7)": one decimal, invariant culture.</summary>
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+        }
+
+        /// <summary>Each component in format, invariant culture (PlayerInfo packs with "R" and parses it back).</summary>
+        public string ToString(string format)
+        {
+            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ", " +
+                z.ToString(format, CultureInfo.InvariantCulture) + ", " + w.ToString(format, CultureInfo.InvariantCulture) + ")";
         }
     }
 
