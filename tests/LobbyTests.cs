@@ -157,6 +157,8 @@ namespace Tests
             Run(s, "room Filled FreeRun4_1 0 4 1", "frames 34", "room Filled FreeRun4_1 0 4 4", "click Room(Clone)");
             Assert.Contains("Label(Loading) \"Selected Room Is Full!\"", s.Run("show Panel(Loading)"));
             Assert.Contains("Panel(RoomChoice)", Run(s, "wait 3", "show Panel(WorldWide)"));
+            // The map picked for a new room is still the preview's, not the full room's.
+            Assert.Equal("FreeRun3_1", GameObject.Find("MultiplayerSelectDirector").GetComponent<MultiplayerSelectDirector>().mCurWWMapSelect);
 
             Run(s, "room Open FreeRun8_1 0 4 1", "frames 34", "click Room(Clone)");
             AssertLoaded("FreeRun8_1");

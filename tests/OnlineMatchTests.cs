@@ -154,9 +154,15 @@ namespace Tests
             Assert.Equal("Sprite(TeamLogo) sprite player", s.Run("show Sprite(TeamLogo)"));
             Assert.Equal("Sprite(Ping) sprite ping_5", s.Run("show Sprite(Ping)"));
 
+            // The pop-ups go on after their director is disabled and enabled again and an armor prompt (no pop-up) is queued.
+            GameObject pops = GameObject.Find("UIPopMessageDirector");
+            pops.SetActive(false);
+            pops.SetActive(true);
+            GrowthManagerKit.GenGrowthPromptEvent(GrowthPrometType.ArmorBody, 1, string.Empty);
+
             // Bob hits this player for 40 (the body armor takes 6) and this player kills Bob with a headshot.
             Run(s, "rpc TransMessageToObject 2 ExampleCharacter PlayerDamageStrOnline 1@40 false",
-                "rpc TransMessageToObject 2 ExampleCharacter AddOneKill 1@250 false", "wait 1.1");
+                "rpc TransMessageToObject 2 ExampleCharacter AddOneKill 1@250 false", "wait 1.7");
             Assert.Equal("Label(Blood) \" 76/100\"", s.Run("show Label(Blood)"));
             Assert.Equal("Sprite(Blood) sprite  fill 0.76", s.Run("show Sprite(Blood)"));
             Assert.Equal("Label(Kills) \" x 1\"", s.Run("show Label(Kills)"));
@@ -239,6 +245,10 @@ namespace Tests
             Assert.Contains("Gems = 20", prefs);
             Assert.Contains("CharacterExp = 60", prefs);
             Assert.Contains("WorldwideMultiplayerKill = 7", prefs);
+
+            // The relay runs only the methods that the game relays.
+            Run(s, "rpc TransMessageToObject 2 CNRMultiplayerManager ReceiveGMReset 5@0@1@0 false");
+            Assert.Contains("Coins = 500", s.Run("prefs"));
         }
     }
 }

@@ -233,6 +233,9 @@ namespace Tests
             Click(s, "FaceBook");
             Assert.StartsWith("text: I got a Veteran Reward", Outbox("facebook-2.txt"));
             See(s, "Label(Coins)", " x 1060");
+            Click(s, "Twitter");
+            Run(s, "wait 0.5");
+            Assert.StartsWith("text: I got a Veteran Reward", Outbox("twitter-2.txt"));
         }
 
         [Fact]

@@ -43,6 +43,18 @@ namespace Tests
         }
 
         [Fact]
+        public void InTheHorizontalModeADragTurnsFromItsFourthFrame()
+        {
+            HostSession s = Start("FreeRun3");
+            GameObject.Find("ExampleCharacter").GetComponent<Sliderotate>().axes = Sliderotate.RotationAxes.MouseX;
+            Run(s, "touch 600 300 Moved", "touch 610 300 Moved", "touch 620 300 Moved");
+            Assert.Equal(0f, T("ExampleCharacter").localEulerAngles.y, 2);
+            // 30 px right at the first sensitivity 3.2: 9.6 degrees.
+            Run(s, "touch 650 300 Moved");
+            Assert.Equal(9.6f, T("ExampleCharacter").localEulerAngles.y, 2);
+        }
+
+        [Fact]
         public void TheLookTiltStopsAt35Degrees()
         {
             HostSession s = Start("FreeRun3");

@@ -14,9 +14,12 @@ namespace Tests
             info.mTeam = TeamType.Robber;
             info.mSkinName = "Skin_12";
             info.mKillNum = 4;
+            info.mBodyRotation = new Quaternion(0f, 0.092023015f, 0f, 0.99575686f);
             string wire = PlayerInfo.PlayerInfoToString(info);
 
             PlayerInfo back = PlayerInfo.StringToPlayerInfo(wire);
+            Assert.Equal(0.092023015f, back.mBodyRotation.y);
+            Assert.Equal(0.99575686f, back.mBodyRotation.w);
             Assert.Equal("(1.5, -2.0, 30.2)", back.mPosition.ToString());
             Assert.Equal(TeamType.Robber, back.mTeam);
             Assert.Equal("Skin_12", back.mSkinName);
