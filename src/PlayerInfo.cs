@@ -50,7 +50,8 @@ public class PlayerInfo
 
     /// <summary>
     /// Field order and count must match the indices 0 to 19 in StringToPlayerInfo. Id and nickname
-    /// must hold no '_'. Vectors and rotations go with round-trip precision ("R"). The skin is sent as the part after its first '_', so "Skin_3" goes as "3".
+    /// must hold no '_'. Vectors and rotations go with round-trip precision ("R"). The skin is sent
+    /// as the part after its first '_', so "Skin_3" goes as "3".
     /// </summary>
     public static string PlayerInfoToString(PlayerInfo info)
     {
