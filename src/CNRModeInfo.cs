@@ -48,22 +48,22 @@ public class CNRModeInfo
 	/// </summary>
 	public bool ParseStringToModeInfo(string str)
 	{
-		string[] tTempSStr =  str.Split (new char[]{'_'});
+		string[] fields =  str.Split (new char[]{'_'});
 
 		if(mCurMode == GrowthGameModeTag.tStronghold)
 		{
-			mStrongholdInfo.holdState_1 =  (StrongholdHoldState)(int.Parse(tTempSStr[0]));
-			mStrongholdInfo.useState_1 =  (StrongholdUseState)(int.Parse(tTempSStr[1]));
-			mStrongholdInfo.holdState_2 =  (StrongholdHoldState)(int.Parse(tTempSStr[2]));
-			mStrongholdInfo.useState_2 =  (StrongholdUseState)(int.Parse(tTempSStr[3]));
-			mStrongholdInfo.StrongholdNum =  int.Parse(tTempSStr[4]);
-			mStrongholdInfo.copResource =  int.Parse(tTempSStr[5]);
-			mStrongholdInfo.robberResource =  int.Parse(tTempSStr[6]);
+			mStrongholdInfo.holdState_1 =  (StrongholdHoldState)(int.Parse(fields[0]));
+			mStrongholdInfo.useState_1 =  (StrongholdUseState)(int.Parse(fields[1]));
+			mStrongholdInfo.holdState_2 =  (StrongholdHoldState)(int.Parse(fields[2]));
+			mStrongholdInfo.useState_2 =  (StrongholdUseState)(int.Parse(fields[3]));
+			mStrongholdInfo.StrongholdNum =  int.Parse(fields[4]);
+			mStrongholdInfo.copResource =  int.Parse(fields[5]);
+			mStrongholdInfo.robberResource =  int.Parse(fields[6]);
 		}
 		else if(mCurMode == GrowthGameModeTag.tKillingCompetition)
 		{
-			mKillingCompetitionInfo.copKilling =  int.Parse(tTempSStr[0]);
-			mKillingCompetitionInfo.robberKilling =  int.Parse(tTempSStr[1]);
+			mKillingCompetitionInfo.copKilling =  int.Parse(fields[0]);
+			mKillingCompetitionInfo.robberKilling =  int.Parse(fields[1]);
 		}
 
 		return true;

@@ -965,28 +965,28 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 
     public void UpdateServerIdOnline()
     {
-        int tempv = 2555;
+        int lowestId = 2555;
 
         if (myPlayerInfo.mId != "null")
         {
-            tempv = int.Parse(myPlayerInfo.mId);
+            lowestId = int.Parse(myPlayerInfo.mId);
         }
 
         for (int i = 0; i < MAX_PLAYER_NUM; i++)
         {
             if (otherPlayersInfoList[i].mId != "null")
             {
-                tempv = Math.Min(tempv, int.Parse(otherPlayersInfoList[i].mId));
+                lowestId = Math.Min(lowestId, int.Parse(otherPlayersInfoList[i].mId));
             }
         }
 
-        if (tempv == 2555 && myPlayerInfo.mId != "null")
+        if (lowestId == 2555 && myPlayerInfo.mId != "null")
         {
             serverId = myPlayerInfo.mId;
         }
         else
         {
-            serverId = tempv.ToString();
+            serverId = lowestId.ToString();
         }
     }
 
@@ -1124,7 +1124,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
         BroadcastMessageOnline(sourName + " occupy a stronghold!");
     }
 
-    public void SetKillingCompetitionGetFromClient(string myTeamType)
+    public void SetKillingCompetitionGetFromClient(string clientTeam)
     {
         if (myModeInfo.mCurMode != GrowthGameModeTag.tKillingCompetition)
         {
@@ -1133,11 +1133,11 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 
         if (myPlayerInfo.mId == serverId)  // if it's local server
         {
-            if (int.Parse(myTeamType) == 1)
+            if (int.Parse(clientTeam) == 1)
             {
                 myModeInfo.mKillingCompetitionInfo.copKilling++;
             }
-            else if (int.Parse(myTeamType) == 2)
+            else if (int.Parse(clientTeam) == 2)
             {
                 myModeInfo.mKillingCompetitionInfo.robberKilling++;
             }

@@ -43,17 +43,17 @@ public class ExportSkin : MonoBehaviour
     }
 
     /// <summary>
-    /// tag indexes skinTex and must be 0 to 32 for the default array size; each export overwrites
+    /// skinId indexes skinTex and must be 0 to 32 for the default array size; each export overwrites
     /// the same CurSkin.png.
     /// </summary>
-    public void ExportCurSkin(int tag)
+    public void ExportCurSkin(int skinId)
     {
-        Debug.Log("tag = " + tag);
+        Debug.Log("tag = " + skinId);
 
         string path = Application.persistentDataPath + "/CurSkin.png";
         // EncodeToPNG needs a readable texture.
-        byte[] tempbyte = skinTex[tag].EncodeToPNG();
-        System.IO.File.WriteAllBytes(path, tempbyte);
+        byte[] pngBytes = skinTex[skinId].EncodeToPNG();
+        System.IO.File.WriteAllBytes(path, pngBytes);
 
         exportBtn.GetComponent<UIImageButton>().isEnabled = false;
         exportStatus.text = "Staus: Exporting...";

@@ -645,40 +645,40 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour
     /// </summary>
     public void WWJoinRoomNQuickStart()
     {
-        RoomInfo[] lisRoom = PhotonNetwork.GetRoomList();
-        List<RoomInfo> lisRoomGenAble = new List<RoomInfo>();
+        RoomInfo[] rooms = PhotonNetwork.GetRoomList();
+        List<RoomInfo> joinableRooms = new List<RoomInfo>();
 
-        for (int i=0; i<lisRoom.Length; i++)
+        for (int i=0; i<rooms.Length; i++)
         {
-            if (lisRoom[i].maxPlayers != lisRoom[i].playerCount && (string)lisRoom[i].customProperties["version"] == UserDataController.GetStrVersion())
-                lisRoomGenAble.Add(lisRoom[i]);
+            if (rooms[i].maxPlayers != rooms[i].playerCount && (string)rooms[i].customProperties["version"] == UserDataController.GetStrVersion())
+                joinableRooms.Add(rooms[i]);
         }
 
-        if (lisRoomGenAble.Count > 0)
+        if (joinableRooms.Count > 0)
         {
-            int idxRandom = Random.Range(0, lisRoomGenAble.Count);
+            int idxRandom = Random.Range(0, joinableRooms.Count);
 
             ToSubScene(MSD_SubScene.Loading);
             PhotonNetwork.playerName = GrowthManagerKit.GetMyNickName();
-            PhotonNetwork.JoinRoom(lisRoomGenAble[idxRandom].name);
+            PhotonNetwork.JoinRoom(joinableRooms[idxRandom].name);
 
             // The scene to load is read from the room's "map" property so OnJoinedRoom opens the
             // host's map.
             mChosenWWMapSelect = mCurWWMapSelect;
-            mCurWWMapSelect = (string)lisRoomGenAble[idxRandom].customProperties["map"];
+            mCurWWMapSelect = (string)joinableRooms[idxRandom].customProperties["map"];
             
             // Stops any earlier timeout or tip coroutine so only one timeout runs per attempt.
             StopAllCoroutines();
             StartCoroutine(WWRoomJoinTimeOutChk());
 
-            lisRoomGenAble.Clear();
+            joinableRooms.Clear();
         }
         else
         {
             // Resetting the counter makes the new tip stay up the full three seconds.
             mJoinTipsShowTimeCount = 0f;
             // An empty list and a list of full or version-mismatched rooms get different tips.
-            if (lisRoom.Length == 0)
+            if (rooms.Length == 0)
             {
                 mJoinTipsLabel.text = "<Tips: No room created...>";
             }

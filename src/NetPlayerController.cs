@@ -314,57 +314,57 @@ public class NetPlayerController : MonoBehaviour
     /// Maps WeaponType to the weapon manager's slot. STW_25 is 2 and M87T is 3. Unknown types fall
     /// back to slot 0, the Deagle.
     /// </summary>
-    void switchWeapon(WeaponType mWeaponTag)
+    void switchWeapon(WeaponType weaponType)
     {
-        int switchWeaponTag = 0;
-        switch (mWeaponTag)
+        int slot = 0;
+        switch (weaponType)
         {
             case WeaponType.Deagle:
-                switchWeaponTag = 0; break;
+                slot = 0; break;
             case WeaponType.M67:
-                switchWeaponTag = 1; break;
+                slot = 1; break;
             case WeaponType.M87T:
-                switchWeaponTag = 3; break;
+                slot = 3; break;
             case WeaponType.MP5KA4:
-                switchWeaponTag = 4; break;
+                slot = 4; break;
             case WeaponType.RPG:
-                switchWeaponTag = 5; break;
+                slot = 5; break;
             case WeaponType.STW_25:
-                switchWeaponTag = 2; break;
+                slot = 2; break;
             case WeaponType.BallisticKnife:
-                switchWeaponTag = 6; break;
+                slot = 6; break;
             case WeaponType.AWP:
-                switchWeaponTag = 7; break;
+                slot = 7; break;
             case WeaponType.G36K:
-                switchWeaponTag = 8; break;
+                slot = 8; break;
             case WeaponType.GLOCK21:
-                switchWeaponTag = 9; break;
+                slot = 9; break;
             case WeaponType.MP5KA5:
-                switchWeaponTag = 10; break;
+                slot = 10; break;
             case WeaponType.UZI:
-                switchWeaponTag = 11; break;
+                slot = 11; break;
             case WeaponType.M249:
-                switchWeaponTag = 12; break;
+                slot = 12; break;
             case WeaponType.MilkBomb:
-                switchWeaponTag = 13; break;
+                slot = 13; break;
             case WeaponType.CandyRifle:
-                switchWeaponTag = 14; break;
+                slot = 14; break;
             case WeaponType.ChristmasSniper:
-                switchWeaponTag = 15; break;
+                slot = 15; break;
             case WeaponType.GingerbreadBomb:
-                switchWeaponTag = 16; break;
+                slot = 16; break;
             case WeaponType.GingerbreadKnife:
-                switchWeaponTag = 17; break;
+                slot = 17; break;
             case WeaponType.SantaGun:
-                switchWeaponTag = 18; break;
+                slot = 18; break;
             case WeaponType.AUG:
-                switchWeaponTag = 19; break;
+                slot = 19; break;
             case WeaponType.M3:
-                switchWeaponTag = 20; break;
+                slot = 20; break;
             default:
-                switchWeaponTag = 0; break;
+                slot = 0; break;
         }
-        myWeaponManager.SendMessage("SwitchWeaponOnline", switchWeaponTag, SendMessageOptions.DontRequireReceiver);
+        myWeaponManager.SendMessage("SwitchWeaponOnline", slot, SendMessageOptions.DontRequireReceiver);
     }
 
   

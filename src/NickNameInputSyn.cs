@@ -13,13 +13,13 @@ public class NickNameInputSyn : MonoBehaviour {
 	void Update () {
         // Strips every underscore, because PlayerInfo fields are joined with '_'. For example
         // "a_b" becomes "ab".
-        string[] stri = myLabel.text.Split('_');
-        if (stri.Length > 0)
+        string[] parts = myLabel.text.Split('_');
+        if (parts.Length > 0)
         {
             myLabel.text = string.Empty;
-            for (int i = 0; i < stri.Length; i++)
+            for (int i = 0; i < parts.Length; i++)
             {
-                myLabel.text += stri[i];
+                myLabel.text += parts[i];
             }
         }
         UserDataController.SetMyNickName(myLabel.text);

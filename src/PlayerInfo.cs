@@ -107,8 +107,8 @@ public class PlayerInfo
             info.mTeam = (TeamType)(int.Parse(strInfoArray[7]));
             info.mConnnectStatus = (ConnectStatus)(int.Parse(strInfoArray[8]));
             info.mNickName = strInfoArray[9];
-            string[] mFirePointPosStr = strInfoArray[10].Split('(')[1].Split(')')[0].Split(',');
-            info.mFirePointPos = new Vector3(float.Parse(mFirePointPosStr[0]), float.Parse(mFirePointPosStr[1]), float.Parse(mFirePointPosStr[2]));
+            string[] firePointPosStr = strInfoArray[10].Split('(')[1].Split(')')[0].Split(',');
+            info.mFirePointPos = new Vector3(float.Parse(firePointPosStr[0]), float.Parse(firePointPosStr[1]), float.Parse(firePointPosStr[2]));
             info.mKillNum = int.Parse(strInfoArray[11]);
             info.mDeadNum = int.Parse(strInfoArray[12]);
             info.mGameRoundTime = float.Parse(strInfoArray[13]);

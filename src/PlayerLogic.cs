@@ -14,7 +14,7 @@ public class PlayerLogic : MonoBehaviour
 
 	public static PlayerLogic mInstance = null;
 	private Vector3 playerPositon;
-	private GameObject go;
+	private GameObject goSeconds;
 	public bool bDied;
 	public GameObject goDied;
 	
@@ -61,9 +61,9 @@ public class PlayerLogic : MonoBehaviour
 		this.blood = 100;
 		this.killedNum = 0;
 		this.killNumNoDie = 0;
-		this.go = GameObject.Find("Seconds");
+		this.goSeconds = GameObject.Find("Seconds");
 		this.bDied = false;
-		go.GetComponent<UILabel>().text = string.Empty;
+		goSeconds.GetComponent<UILabel>().text = string.Empty;
 		this.lastDateTime = System.DateTime.Now;
 		this.audioEnemyDie = GameObject.Find("EnemyDieAudio").GetComponent<AudioSource>();
 		this.audioBulletHit = GameObject.Find("BulletHitAudio").GetComponent<AudioSource>();
@@ -76,9 +76,9 @@ public class PlayerLogic : MonoBehaviour
 	
 	void OnDestroy ()
 	{
-		int tmp = GrowthManagerKit.GetFightingStatisticsValue(FightingStatisticsTag.tMaxDeadOneRound);
-		int dv = System.Math.Max(tmp, deadNum);
-		GrowthManagerKit.SetFightingStatisticsValue(FightingStatisticsTag.tMaxDeadOneRound, dv);
+		int savedMaxDead = GrowthManagerKit.GetFightingStatisticsValue(FightingStatisticsTag.tMaxDeadOneRound);
+		int maxDead = System.Math.Max(savedMaxDead, deadNum);
+		GrowthManagerKit.SetFightingStatisticsValue(FightingStatisticsTag.tMaxDeadOneRound, maxDead);
 
 		if(PlayerLogic.mInstance == this)
 		{
@@ -260,29 +260,29 @@ public class PlayerLogic : MonoBehaviour
 		
 		if (diffTicks.Seconds >= 5)
 		{
-			go.GetComponent<UILabel>().text = string.Empty;
+			goSeconds.GetComponent<UILabel>().text = string.Empty;
 		}
 		else
 		{
 			if (diffTicks.Seconds == 0)
 			{
-				go.GetComponent<UILabel>().text = "5";
+				goSeconds.GetComponent<UILabel>().text = "5";
 			}
 			else if (diffTicks.Seconds == 1)
 			{
-				go.GetComponent<UILabel>().text = "4";
+				goSeconds.GetComponent<UILabel>().text = "4";
 			}
 			else if (diffTicks.Seconds == 2)
 			{
-				go.GetComponent<UILabel>().text = "3";
+				goSeconds.GetComponent<UILabel>().text = "3";
 			}
 			else if (diffTicks.Seconds == 3)
 			{
-				go.GetComponent<UILabel>().text = "2";
+				goSeconds.GetComponent<UILabel>().text = "2";
 			}
 			else if (diffTicks.Seconds == 4)
 			{
-				go.GetComponent<UILabel>().text = "1";
+				goSeconds.GetComponent<UILabel>().text = "1";
 			}
 		}
 	}
@@ -322,7 +322,7 @@ public class PlayerLogic : MonoBehaviour
 		
 		goDied.renderer.enabled = bDied;
 		
-		go.GetComponent<UILabel>().text = string.Empty;
+		goSeconds.GetComponent<UILabel>().text = string.Empty;
 		
 		
 	}
@@ -375,8 +375,8 @@ public class PlayerLogic : MonoBehaviour
 			return;
 		}
 		
-		bool bl = CNRMultiplayerManager.mInstance.CheckIfInOneTeam(attackerID);
-		if(bl == true)
+		bool sameTeam = CNRMultiplayerManager.mInstance.CheckIfInOneTeam(attackerID);
+		if(sameTeam == true)
 		{
 			return ;
 		}
@@ -401,13 +401,13 @@ public class PlayerLogic : MonoBehaviour
 			}
 
 			if (damage > 500){
-				float ele = UnityEngine.Random.Range(0f, 1f);
+				float roll = UnityEngine.Random.Range(0f, 1f);
 				if(ignoreHeadshotTimeCache > 0)
 				{
 					blood -= 5;
 					GrowthManagerKit.GenGrowthPromptEvent(GrowthPrometType.Killing, 1, "Headshot Protected!");
 				}
-				else if(ele < headRate)
+				else if(roll < headRate)
 				{
 					blood -= 5;
 					GrowthManagerKit.GenGrowthPromptEvent(GrowthPrometType.Killing, 1, "Headshot Protected!");

@@ -134,15 +134,15 @@ public class ResultInfoListDataReader : MonoBehaviour {
 		
 		// Reward bonus is kills minus deaths, never below zero. For example 12 kills and 5 deaths
 		// adds 7; 3 kills and 9 deaths adds 0.
-		int numDeadAndKill = CNRMultiplayerManager.mInstance.myPlayerInfo.mKillNum - CNRMultiplayerManager.mInstance.myPlayerInfo.mDeadNum;
-		if (numDeadAndKill <= 0)
+		int netKills = CNRMultiplayerManager.mInstance.myPlayerInfo.mKillNum - CNRMultiplayerManager.mInstance.myPlayerInfo.mDeadNum;
+		if (netKills <= 0)
 		{
-			numDeadAndKill = 0;
+			netKills = 0;
 		}
 
 		// Coins are the mode reward plus the kill bonus plus a flat 10. For example a reward of 50
 		// with 7 net kills gives 67.
-		coinNum = GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tStronghold ,myRating) + numDeadAndKill + 10;
+		coinNum = GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tStronghold ,myRating) + netKills + 10;
         expNum = GrowthManagerKit.GetOncePlayExpReward(GrowthGameModeTag.tStronghold, myRating);
 
         coinNumLabel.text = "+" + coinNum.ToString();
@@ -221,13 +221,13 @@ public class ResultInfoListDataReader : MonoBehaviour {
             }
         }
 
-		int numDeadAndKill = CNRMultiplayerManager.mInstance.myPlayerInfo.mKillNum - CNRMultiplayerManager.mInstance.myPlayerInfo.mDeadNum;
-		if (numDeadAndKill <= 0)
+		int netKills = CNRMultiplayerManager.mInstance.myPlayerInfo.mKillNum - CNRMultiplayerManager.mInstance.myPlayerInfo.mDeadNum;
+		if (netKills <= 0)
 		{
-			numDeadAndKill = 0;
+			netKills = 0;
 		}
 
-        coinNum = GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tKillingCompetition ,myRating) + numDeadAndKill + 10;
+        coinNum = GrowthManagerKit.GetOncePlayCoinsReward(GrowthGameModeTag.tKillingCompetition ,myRating) + netKills + 10;
         expNum = GrowthManagerKit.GetOncePlayExpReward(GrowthGameModeTag.tKillingCompetition, myRating);
 		
         coinNumLabel.text = "+" + coinNum.ToString();

@@ -12,13 +12,13 @@ public class RoomNameInputSynInMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Strips every underscore, the same as the nickname inputs.
-        string[] stri = myLabel.text.Split('_');
-        if (stri.Length > 0)
+        string[] parts = myLabel.text.Split('_');
+        if (parts.Length > 0)
         {
             myLabel.text = string.Empty;
-            for (int i = 0; i < stri.Length; i++)
+            for (int i = 0; i < parts.Length; i++)
             {
-                myLabel.text += stri[i];
+                myLabel.text += parts[i];
             }
         }
         // Empty or unchanged text reverts to the saved room name. Changed text is saved first, so

@@ -24,7 +24,7 @@ public class Sliderotate : MonoBehaviour {
 	
 	public int movedcount;
 	
-	private int touchCount;
+	private int dragFrameCount;
 	
 	public bool rotationDisabled;
 	
@@ -147,8 +147,8 @@ public class Sliderotate : MonoBehaviour {
 		}
 		else if (axes == RotationAxes.MouseX)
 		{
-			touchCount = isRotating ? touchCount + 1 : 0;
-			if(touchCount <= 2)
+			dragFrameCount = isRotating ? dragFrameCount + 1 : 0;
+			if(dragFrameCount <= 2)
 			{
 				preX = curX = preY = curY = 0;
 				isRotating = false;

@@ -266,17 +266,17 @@ public class UIDataReader : MonoBehaviour
 						}
 					}
 				}
-				int temp1 = 0;
+				int visibleLineCount = 0;
 				for(int i=0; i<UIDataReader.MSG_MAX_LINE; i++)
 				{
 					if(msgLineCacheList[i] != string.Empty)
 					{
-						temp1++;
+						visibleLineCount++;
 					}					
 				}
 				// The backing panel's height scales at 32 units per visible line and is hidden
 				// entirely when no lines remain.
-				if(temp1 == 0)
+				if(visibleLineCount == 0)
 				{
 					// This branch uses TextBackSprite without the null check the other branch
 					// makes, so the field must be assigned for the chat-feed modes.
@@ -287,7 +287,7 @@ public class UIDataReader : MonoBehaviour
 					if(TextBackSprite != null)
 					{
 						TextBackSprite.GetComponent<UISprite>().alpha = 1;						
-						TextBackSprite.transform.localScale = new Vector3(TextBackSprite.transform.localScale.x,32*temp1,TextBackSprite.transform.localScale.z);						
+						TextBackSprite.transform.localScale = new Vector3(TextBackSprite.transform.localScale.x,32*visibleLineCount,TextBackSprite.transform.localScale.z);						
 					}
 				}					
 				break;
@@ -398,15 +398,15 @@ public class UIDataReader : MonoBehaviour
 						}
 					}
 				}
-				int temp2 = 0;
+				int fpsVisibleLineCount = 0;
 				for(int i=0; i<UIDataReader.FPS_MSG_MAX_LINE; i++)
 				{
 					if(fpsMsgLineCacheList[i] != string.Empty)
 					{
-						temp2++;
+						fpsVisibleLineCount++;
 					}					
 				}
-				if(temp2 == 0)
+				if(fpsVisibleLineCount == 0)
 				{
 					TextBackSprite.GetComponent<UISprite>().alpha = 0;						
 				}				
@@ -416,7 +416,7 @@ public class UIDataReader : MonoBehaviour
 					{
 						TextBackSprite.GetComponent<UISprite>().alpha = 1;						
 						TextBackSprite.transform.localScale = new Vector3(
-							TextBackSprite.transform.localScale.x,32*temp2,
+							TextBackSprite.transform.localScale.x,32*fpsVisibleLineCount,
 							TextBackSprite.transform.localScale.z);						
 					}
 				}						

@@ -98,14 +98,14 @@ public class UIGameSceneDirector : MonoBehaviour
             addArmorTipLabel.text = " - " + price;
             addArmorBtn.gameObject.SetActive(false);
             addArmorTip.SetActive(true);
-            StartCoroutine(PushAddBulletTip(1f));
+            StartCoroutine(PushAddArmorTip(1f));
         }
         else
         {
             addArmorTipLabel.text = "  Lack";
             addArmorBtn.gameObject.SetActive(false);
             addArmorTip.SetActive(true);
-            StartCoroutine(PushAddBulletTip(1f));
+            StartCoroutine(PushAddArmorTip(1f));
         }
     }
 
@@ -117,7 +117,7 @@ public class UIGameSceneDirector : MonoBehaviour
         }
     }
 
-    IEnumerator PushAddBulletTip(float seconds)
+    IEnumerator PushAddArmorTip(float seconds)
     {
 
         yield return new WaitForSeconds(seconds);
@@ -208,14 +208,14 @@ public class UIGameSceneDirector : MonoBehaviour
     }
 
     /// <summary>
-    /// iTemp is durability in percent: below 100 the armor can be bought again, and 100 or more
+    /// durabilityPercent is durability in percent: below 100 the armor can be bought again, and 100 or more
     /// disables the button.
     /// </summary>
-    public void UpdateArmorDurabilityDisplay(int iTemp)
+    public void UpdateArmorDurabilityDisplay(int durabilityPercent)
     {
-        addArmorBackgroudF.GetComponent<UISprite>().fillAmount = iTemp * 0.01f;
+        addArmorBackgroudF.GetComponent<UISprite>().fillAmount = durabilityPercent * 0.01f;
         Debug.Log(addArmorBackgroudF.GetComponent<UISprite>().fillAmount);
-        if (iTemp < 100)
+        if (durabilityPercent < 100)
         {
             addArmorBtn.GetComponent<UIImageButton>().isEnabled = true;
         }

@@ -52,7 +52,7 @@ public class UIMenuDirector : MonoBehaviour
     private GameObject verifyLabel;
     
     private GameObject chatPanel;
-    private GameObject switchBtn;
+    private GameObject addBulletBtn;
     private GameObject pushChatTextBtn;
     
     public GameObject mUIRootLoading;
@@ -376,7 +376,7 @@ public class UIMenuDirector : MonoBehaviour
 
     /// <summary>
     /// Listens to OnVerifyOK: charges the price that Label(Verify) states ("Cost 800 coins to
-    /// upgrade?") and upgrades the weapon that GetWeaponType stored.
+    /// upgrade?") and upgrades the weapon that SetWeaponType stored.
     /// </summary>
     void VerifyOKUpgrade()
     {
@@ -535,9 +535,9 @@ public class UIMenuDirector : MonoBehaviour
     /// True fades the chat text panel to transparent; false fades it back to opaque. Both take 0.05
     /// s, and the panel's active state never changes.
     /// </summary>
-    public void PushChatTextEvent(bool bTemp)
+    public void PushChatTextEvent(bool hide)
     {
-        if (bTemp)
+        if (hide)
         {
             TweenAlpha.Begin(chatTextPanel, 0.05f, 0);
         }
@@ -702,7 +702,7 @@ public class UIMenuDirector : MonoBehaviour
                 {
                     Debug.Log("verifyPanel != null");
                     verifyPanel.SetActiveRecursively(true);
-                    // The price depends on wTag, so GetWeaponType must be called before this panel
+                    // The price depends on wTag, so SetWeaponType must be called before this panel
                     // is shown. At any level other than 1 or 2, or for a weapon type not listed,
                     // the label keeps whatever text it already had.
                     if (wTag == UserDataKit.Weapon_Type.Deagle)
@@ -1011,7 +1011,7 @@ public class UIMenuDirector : MonoBehaviour
     /// Stores the weapon whose upgrade price the verify panel will show. This must run before
     /// PopPanel(VerifyPanel).
     /// </summary>
-    public void GetWeaponType(UserDataKit.Weapon_Type mtag)
+    public void SetWeaponType(UserDataKit.Weapon_Type mtag)
     {
         wTag = mtag;
     }
@@ -1043,7 +1043,7 @@ public class UIMenuDirector : MonoBehaviour
         lobbyPanel = GameObject.Find("Panel(Lobby)");
         
         chatPanel = GameObject.Find("Panel(Chat)");
-        switchBtn = GameObject.Find("Image Button(AddBullet)");
+        addBulletBtn = GameObject.Find("Image Button(AddBullet)");
         
         addBulletTipsPanel = GameObject.Find("Panel(AddBulletTips)");
         addBulletTipsLabel = GameObject.Find("Label(AddBulletTips)");
@@ -1224,7 +1224,7 @@ public class UIMenuDirector : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the ammo tip after the given delay and gives back the switch button that
+    /// Hides the ammo tip after the given delay and gives back the add-bullet button that
     /// AddBulletCallBack hid.
     /// </summary>
     IEnumerator PushAddBulletTipsPanel(float seconds)
@@ -1232,9 +1232,9 @@ public class UIMenuDirector : MonoBehaviour
         yield return new WaitForSeconds(seconds);
         PushPanel(PanelTag.AddBulletTipsPanel);
         
-        if (switchBtn != null)
+        if (addBulletBtn != null)
         {
-            switchBtn.SetActive(true);
+            addBulletBtn.SetActive(true);
         }
     }
 
@@ -1333,11 +1333,11 @@ public class UIMenuDirector : MonoBehaviour
     /// Lack". Each call starts its own one-second hide, so an earlier call can hide a tip that a
     /// later call has just shown.
     /// </summary>
-    public void AddBulletCallBack(int iTemp)
+    public void AddBulletCallBack(int cost)
     {
-        if (iTemp > 0)
+        if (cost > 0)
         {
-            addBulletTipsLabel.GetComponent<UILabel>().text = " - " + iTemp;
+            addBulletTipsLabel.GetComponent<UILabel>().text = " - " + cost;
         }
         else
         {
@@ -1347,9 +1347,9 @@ public class UIMenuDirector : MonoBehaviour
         PopPanel(PanelTag.AddBulletTipsPanel);
         StartCoroutine(PushAddBulletTipsPanel(1));
         
-        if (switchBtn != null)
+        if (addBulletBtn != null)
         {
-            switchBtn.SetActive(false);
+            addBulletBtn.SetActive(false);
         }
     }
     #endregion

@@ -120,7 +120,7 @@ public class UIMenuDirectorExt : MonoBehaviour
                 {
                     // Records the chosen weapon before the verify panel opens, so the later OK
                     // press knows what to upgrade.
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -135,7 +135,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 3000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -151,7 +151,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 2000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -164,7 +164,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 10000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -180,7 +180,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 4000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -193,7 +193,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 20000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -209,7 +209,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 1000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -222,7 +222,7 @@ public class UIMenuDirectorExt : MonoBehaviour
             {
                 if (UserDataKit.GetCoins() >= 5000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 }
                 else
@@ -351,16 +351,16 @@ public class UIMenuDirectorExt : MonoBehaviour
     /// <summary>
     /// 0 means win, 1 means lose and 2 means died. Any other value shows nothing.
     /// </summary>
-    public void CRGameOverEvent(int iTag) {
-        if (iTag == 0)
+    public void CRGameOverEvent(int result) {
+        if (result == 0)
         {
             UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.YouWinPanel);
         }
-        else if (iTag == 1)
+        else if (result == 1)
         {
             UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.YouLosePanel);
         }
-        else if (iTag == 2)
+        else if (result == 2)
         {
             UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.YouDiePanel);
         }

@@ -842,8 +842,8 @@ public class UIProfileDirector : MonoBehaviour
         }
         
 	    // Change Material By id
-         private void setMaterial(int iTemp) {
-			 ChangeMaterial(hatSkin[iTemp], bodySkin[iTemp]);
+         private void setMaterial(int skinId) {
+			 ChangeMaterial(hatSkin[skinId], bodySkin[skinId]);
         }
         
         private void ActivateWebView()

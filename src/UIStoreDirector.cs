@@ -891,9 +891,9 @@ public class UIStoreDirector : MonoBehaviour
 		body6.transform.renderer.material = bodyMat;
 	}
 	
-	private void setMaterial(int iTemp)
+	private void setMaterial(int skinId)
 	{
-		ChangeMaterial(hatSkin[iTemp],bodySkin[iTemp]);
+		ChangeMaterial(hatSkin[skinId],bodySkin[skinId]);
 	}
 	//----------------------------------------------------------
 	#region Weapon

@@ -14,20 +14,20 @@ public class UnloadResource : MonoBehaviour {
 	
 	void OnDestroy()
 	{
-		Object[] cAudioClips= Resources.FindObjectsOfTypeAll(typeof(AudioClip)); 
-		foreach(Object o in cAudioClips)
+		Object[] assets= Resources.FindObjectsOfTypeAll(typeof(AudioClip)); 
+		foreach(Object o in assets)
 		{
 			Resources.UnloadAsset(o);
 		}
 		
-                cAudioClips= Resources.FindObjectsOfTypeAll(typeof(Mesh)); 
-                foreach(Object o in cAudioClips)
+                assets= Resources.FindObjectsOfTypeAll(typeof(Mesh)); 
+                foreach(Object o in assets)
                 {
                         ((Mesh)o).Clear();
                         Resources.UnloadAsset(o);
                 }
-                cAudioClips= Resources.FindObjectsOfTypeAll(typeof(AnimationClip));
-                foreach(Object o in cAudioClips)
+                assets= Resources.FindObjectsOfTypeAll(typeof(AnimationClip));
+                foreach(Object o in assets)
                 {
                         Resources.UnloadAsset(o);
                 }
