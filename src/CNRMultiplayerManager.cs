@@ -1484,8 +1484,6 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
     {
         bool ret = true;
         string[] peerIdList = new string[1];
-        string valueId = string.Empty;
-        string valueName = string.Empty;
 
         for (int i = 0; i < copRankInfoList.Count; i++)
         {
@@ -1524,8 +1522,6 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
     {
         bool ret = true;
         string[] peerIdList = new string[1];
-        string valueId = string.Empty;
-        string valueName = string.Empty;
 
         for (int i = 0; i < copRankInfoList.Count; i++)
         {

@@ -35,7 +35,7 @@ public class LobbyDataReader : Photon.MonoBehaviour {
 		{
 			for(int i = 0; i < mPlayersStatus.Length; ++ i)
 			{
-				mPlayersStatus[i] = (UILabel)transform.FindChild("PlayerStatusLabel_"+(i+1)).GetComponent<UILabel>();
+				mPlayersStatus[i] = transform.FindChild("PlayerStatusLabel_"+(i+1)).GetComponent<UILabel>();
 			}
 		}
 	}

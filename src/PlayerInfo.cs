@@ -55,8 +55,7 @@ public class PlayerInfo
     /// </summary>
     public static string PlayerInfoToString(PlayerInfo info)
     {
-        string str = string.Empty;
-        str = info.mHp.ToString() + '_' +
+        return info.mHp.ToString() + '_' +
             ((int)(info.mWeaponType)).ToString() + '_' +
             ((int)(info.mStatus)).ToString() + '_' +
             info.mPosition.ToString("R") + '_' +
@@ -76,8 +75,6 @@ public class PlayerInfo
             info.mGunLv_M87T.ToString() + '_' +
             info.mSkinName.Split('_')[1] + '_'  +
             info.mLv.ToString();
-
-        return str;
     }
     /// <summary>
     /// Returns null if the field count is not 20 or any field fails to parse. Vectors are read from

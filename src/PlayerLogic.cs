@@ -462,7 +462,7 @@ public class PlayerLogic : MonoBehaviour
 		killedNum ++;
 		CNRMultiplayerManager.mInstance.SendKillingCompetitionGetMessage();
 		
-		if((int)CNRMultiplayerManager.mInstance.multiplayerMode == (int)MultiMode.PhotonWifiOnline)
+		if(CNRMultiplayerManager.mInstance.multiplayerMode == MultiMode.PhotonWifiOnline)
 		{
 			GrowthManagerKit.AddCharacterExp(2);
 			GrowthManagerKit.SetFightingStatisticsValue(FightingStatisticsTag.tTotalKillInLocalWifiMultiplayer, 1 + GrowthManagerKit.GetFightingStatisticsValue(FightingStatisticsTag.tTotalKillInLocalWifiMultiplayer));

@@ -25,9 +25,7 @@ public class UIInputOnSubmitNickName : MonoBehaviour
 
     void OnSubmit()
     {
-        string newStr;
-        newStr = StringFix(NickNameLabel.text);
-        NickNameLabel.text = newStr;
+        NickNameLabel.text = StringFix(NickNameLabel.text);
         if (WordFilter.mInstance != null) 
         {
             NickNameLabel.text = WordFilter.mInstance.FilterString(NickNameLabel.text);

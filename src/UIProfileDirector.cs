@@ -646,9 +646,7 @@ public class UIProfileDirector : MonoBehaviour
         // Use this for initialization
         void Start ()
         {
-            float temp = 0.35f;
-			
-            levelSprite.GetComponent<SpriteFillAmountSet>().SetFillAmount(temp);
+            levelSprite.GetComponent<SpriteFillAmountSet>().SetFillAmount(0.35f);
             
             skinPageBtn.GetComponent<UIImageButton>().normalSprite = "ProfileInfo_S";
             skinPageBtn.GetComponentInChildren<UISprite>().spriteName = "ProfileInfo_S";
