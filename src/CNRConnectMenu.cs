@@ -240,15 +240,15 @@ public class CNRConnectMenu : Photon.MonoBehaviour
 						continue;
 
 				bool addObjTag = true;
-				int tTempIndex = 0;
+				int rowIndex = 0;
 				// Existing rows are updated in place, so the search filter below only applies to
 				// new rows.
 				if(localRoomInfoListHash.Contains(item.name))
 				{
-					CNRRoomInfo tTempInfo = (CNRRoomInfo)localRoomInfoListHash[item.name];
-					tTempInfo.toBeDestroyed = false;
+					CNRRoomInfo existingRow = (CNRRoomInfo)localRoomInfoListHash[item.name];
+					existingRow.toBeDestroyed = false;
 					addObjTag = false;
-					tTempIndex = mCNRRoomInfoList.IndexOf(tTempInfo);
+					rowIndex = mCNRRoomInfoList.IndexOf(existingRow);
 				}
 
 				if(addObjTag)
@@ -279,8 +279,8 @@ public class CNRConnectMenu : Photon.MonoBehaviour
 				}
 				else
 				{
-					mCNRRoomInfoList[tTempIndex].playerCount = item.playerCount;
-					mCNRRoomInfoList[tTempIndex].mRoomInfo = item;
+					mCNRRoomInfoList[rowIndex].playerCount = item.playerCount;
+					mCNRRoomInfoList[rowIndex].mRoomInfo = item;
 				}
 			}
 		}
