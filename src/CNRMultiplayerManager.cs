@@ -134,7 +134,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
                 int maxPlayerCount = PhotonNetwork.room.maxPlayers;
                 if (maxPlayerCount <= 2)
                 {
-                    myModeInfo.mKillingCompetitionInfo.MAXKilling = CNRMultiplayerManager.MAX_PLAYER_NUM;
+                    myModeInfo.mKillingCompetitionInfo.MAXKilling = 20;
                 }
                 else if (maxPlayerCount <= 4)
                 {
@@ -1060,11 +1060,11 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
             int teamParam = 0;
             if (myPlayerInfo.mTeam == TeamType.Cop)
             {
-                teamParam = 1;
+                teamParam = (int)TeamType.Cop;
             }
             else
             {
-                teamParam = 2;
+                teamParam = (int)TeamType.Robber;
             }
             sendMessageToPeersAdapt(peerIdList, this.gameObject.name, "SetKillingCompetitionGetFromClient", teamParam.ToString(), false);
         }
@@ -1133,11 +1133,11 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 
         if (myPlayerInfo.mId == serverId)  // if it's local server
         {
-            if (int.Parse(clientTeam) == 1)
+            if (int.Parse(clientTeam) == (int)TeamType.Cop)
             {
                 myModeInfo.mKillingCompetitionInfo.copKilling++;
             }
-            else if (int.Parse(clientTeam) == 2)
+            else if (int.Parse(clientTeam) == (int)TeamType.Robber)
             {
                 myModeInfo.mKillingCompetitionInfo.robberKilling++;
             }

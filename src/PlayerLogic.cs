@@ -142,7 +142,7 @@ public class PlayerLogic : MonoBehaviour
 	void Update ()
 	{
 		IgnoreHeadshotTimeCacheChk(Time.deltaTime);
-		//for it's possible that some players leave the game, we assign the killSum to 10.
+		//for it's possible that some players leave the game, we assign the PeopleNum to 10.
 		if(Game.mInstance.gameMode == Game.Mode.LocalOnline)
 		{
 			this.PeopleNum = 10;

@@ -627,7 +627,7 @@ public class UIDataReader : MonoBehaviour
                 }								
 				break;
 			case IntDataName.IntData_8:				
-				if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 0)
+				if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == CRDoorState.DoorOpen)
                 {
                     this.gameObject.GetComponent<UILabel>().text = "Enter the portal to start the game.";
                 }

@@ -323,7 +323,7 @@ public class UIMenuDirectorExt : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the loading root and sets the new-round flag before reloading the current level. The
+    /// Shows the loading root and sets the new-round flag before reloading the current level. The
     /// flag has to be set before the reload so the reloaded scene can see it.
     /// </summary>
     public void StrongHoldNewRoundBtnPressed () {

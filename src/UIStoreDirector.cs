@@ -5,8 +5,8 @@ public class UIStoreDirector : MonoBehaviour
 	private const int skinNum = 28;
 	
 	//--------------skin-------------
-	public Material[] hatSkin = new Material[28];
-	public Material[] bodySkin = new Material[28];
+	public Material[] hatSkin = new Material[skinNum];
+	public Material[] bodySkin = new Material[skinNum];
 	//-------------------------------
 	
 	public UILabel giftBoxNumLabel;
@@ -797,7 +797,7 @@ public class UIStoreDirector : MonoBehaviour
     public void RightSkinBtnPressed()
     {
         curSkinId++;
-        if (curSkinId > 27)
+        if (curSkinId > skinNum-1)
         {
             curSkinId = 0;
         }
